@@ -1,0 +1,49 @@
+using System;
+using System.Windows.Data;
+using SysDrawing = System.Drawing;
+using System.Windows.Media.Imaging;
+using System.Reflection;
+using System.IO;
+using System.Threading;
+using System.Windows.Media;
+
+namespace BTWUIExt
+{
+    class IcoToImageConverter : IValueConverter
+    {
+        /// <summary>
+        /// Every call writes a new image file beside the assembly and loads it back by
+        /// site-of-origin URI, so the Resources folder must exist and be writable, and the files
+        /// are never removed.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            SysDrawing.IconConverter ico2image = new SysDrawing.IconConverter();
+            SysDrawing.Icon icon = value as SysDrawing.Icon;
+
+// :( Using Embeded Resources does not work for this.  Requires a relative link and not absolute link so build path reference.
+            String assemblyLocation = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            String assemblyPath = Path.GetDirectoryName(assemblyLocation);
+            SysDrawing.Image image = (SysDrawing.Image)ico2image.ConvertTo(icon, typeof(SysDrawing.Image));
+            // The file name is the current tick count; the sleep makes two back-to-back calls less
+            // likely to get the same name and overwrite each other.
+            String strFileName = DateTime.Now.Ticks.ToString() + ".jpg";
+            Thread.Sleep(10);
+            image.Save(assemblyPath + "\\Resources\\" + strFileName);
+            BitmapImage myBitmapImage = new BitmapImage();
+            // BitmapImage.UriSource must be in a BeginInit/EndInit block.
+            myBitmapImage.BeginInit();
+            // siteoforigin resolves against the application's launch folder, which here is assumed
+            // to be the same folder the image was saved to.
+            myBitmapImage.UriSource = new Uri("pack://siteoforigin:,,,/Resources/" + strFileName);
+            myBitmapImage.EndInit();
+
+            return myBitmapImage;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new System.Exception("Not implemented yet (and won't be) :)");
+        }
+    }
+}
