@@ -89,7 +89,7 @@ namespace BTWUIExt
                 {
                     // The return code is not checked; if extraction fails, the image still points
                     // at whatever contacts.bmp already exists, or at a missing file.
-                    int iRet = OSUtils.ExtractIconToBitmap(1, strExe, strAssemDir + "\\Resources\\contacts.bmp");
+                    bool iRet = OSUtils.ExtractIconToBitmap(1, strExe, strAssemDir + "\\Resources\\contacts.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     // The siteoforigin URI resolves against the application's launch location, so
@@ -103,7 +103,7 @@ namespace BTWUIExt
                 String strExe2 = strWinDir + "\\Windows Calendar\\wincal.exe";
                 if (_typename == typeName.typeCalendar)
                 {
-                    int iRet = OSUtils.ExtractIconToBitmap(100, strExe2, strAssemDir + "\\Resources\\calendar.bmp");
+                    bool iRet = OSUtils.ExtractIconToBitmap(100, strExe2, strAssemDir + "\\Resources\\calendar.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     bmp.UriSource = new Uri("pack://siteoforigin:,,,/Resources/calendar.bmp", System.UriKind.RelativeOrAbsolute);
@@ -114,7 +114,7 @@ namespace BTWUIExt
                 if (_typename == typeName.typeEmail)
                 {
                     String strExe3 = strWinDir + "\\Windows Mail\\winmail.exe";
-                    int iRet = OSUtils.ExtractIconToBitmap(2, strExe3, strAssemDir + "\\Resources\\email.bmp");
+                    bool iRet = OSUtils.ExtractIconToBitmap(2, strExe3, strAssemDir + "\\Resources\\email.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     bmp.UriSource = new Uri("pack://siteoforigin:,,,/Resources/email.bmp", System.UriKind.RelativeOrAbsolute);
@@ -123,7 +123,7 @@ namespace BTWUIExt
                 }
                 if (_typename == typeName.typeNote)
                 {
-                    int iRet = OSUtils.ExtractIconToBitmap(117, strExe2, strAssemDir + "\\Resources\\notes.bmp");
+                    bool iRet = OSUtils.ExtractIconToBitmap(117, strExe2, strAssemDir + "\\Resources\\notes.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     bmp.UriSource = new Uri("pack://siteoforigin:,,,/Resources/notes.bmp", System.UriKind.RelativeOrAbsolute);
