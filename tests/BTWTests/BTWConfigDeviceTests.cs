@@ -163,22 +163,31 @@ namespace BTWTests
         [Fact]
         public void Root_folder_has_a_default_and_is_kept_once_written()
         {
+            const string FileExchange = "Software\\Talvalio\\BTConfig\\FileExchange";
+            object before = Registry.GetValue("HKEY_CURRENT_USER\\" + FileExchange, "RootFolder", null);
             using (PairedDevice device = new PairedDevice(Phone, "FTP"))
-            using (RegistryKey saved = Registry.CurrentUser.CreateSubKey("Software\\Talvalio\\BTConfig\\FileExchange"))
             {
-                object before = saved.GetValue("RootFolder");
-                BTWConfig config = device.Open();
-                config.ReadFileExchangeSettings();
-                Assert.False(string.IsNullOrEmpty(config.GetRootFolder()));
-                config.SetRootFolder(device.Storage);
-                config.WriteFileExchangeSettings();
-                BTWConfig again = device.Open();
-                again.ReadFileExchangeSettings();
-                Assert.Equal(device.Storage, again.GetRootFolder());
-                if (before != null)
-                    saved.SetValue("RootFolder", before);
-                else
-                    saved.DeleteValue("RootFolder");
+                try
+                {
+                    BTWConfig config = device.Open();
+                    config.ReadFileExchangeSettings();
+                    Assert.False(string.IsNullOrEmpty(config.GetRootFolder()));
+                    config.SetRootFolder(device.Storage);
+                    config.WriteFileExchangeSettings();
+                    BTWConfig again = device.Open();
+                    again.ReadFileExchangeSettings();
+                    Assert.Equal(device.Storage, again.GetRootFolder());
+                }
+                finally
+                {
+                    using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FileExchange))
+                    {
+                        if (before != null)
+                            key.SetValue("RootFolder", before);
+                        else
+                            key.DeleteValue("RootFolder", false);
+                    }
+                }
             }
         }
     }
