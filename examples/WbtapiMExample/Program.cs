@@ -99,6 +99,49 @@ class Program
         config.Uninitialize();
     }
 
+    // Push two files, list the device's folders and put a file into one of them.
+    static void Files(string work)
+    {
+        string storage = Path.Combine(work, "phone");
+        Directory.CreateDirectory(Path.Combine(storage, "files", "Pictures"));
+        Directory.CreateDirectory(Path.Combine(storage, "files", "Music", "Rock"));
+        string outbox = Path.Combine(work, "outbox");
+        Directory.CreateDirectory(outbox);
+        string photo = Path.Combine(outbox, "holiday photo.jpg"), song = Path.Combine(outbox, "song.mp3");
+        File.WriteAllText(photo, "photo");
+        File.WriteAllText(song, "song");
+
+        BTWConfig config = Open(Phone);
+        config.Initialize();
+        config.SendFileToDevice("\"" + photo + "\" \"" + song + "\" ");
+        Console.WriteLine("inbox: " + string.Join(", ", Array.ConvertAll(Directory.GetFiles(Path.Combine(storage, "inbox")), Path.GetFileName)));
+
+        AutoResetEvent listed = new AutoResetEvent(false);
+        System.Collections.ArrayList ids = null;
+        _onFTPRefresh onRefresh = (b, folder, folderIDs, names, u) =>
+        {
+            Console.WriteLine("  folder " + folder.ToString("X") + " holds: " + string.Join(", ", (string[])names.ToArray(typeof(string)))
+                + " (ids " + string.Join(", ", Array.ConvertAll(folderIDs.ToArray(), x => x.ToString())) + ")");
+            ids = folderIDs;
+            listed.Set();
+        };
+        Console.WriteLine("GetFolderEnumeration(root): " + (int)config.GetFolderEnumeration(0xFFFFFFFF, onRefresh, null));
+        listed.WaitOne(10000);
+        uint music = (uint)ids[0];
+        Console.WriteLine("GetFolderEnumeration(" + music + "): " + (int)config.GetFolderEnumeration(music, onRefresh, null));
+        listed.WaitOne(10000);
+
+        AutoResetEvent sent = new AutoResetEvent(false);
+        config.SendFilesToDestination(music, new System.Collections.ArrayList { song }, (b, error, u) =>
+        {
+            Console.WriteLine("  send complete, error " + error);
+            sent.Set();
+        }, null);
+        sent.WaitOne(10000);
+        Console.WriteLine("Music now holds: " + string.Join(", ", Array.ConvertAll(Directory.GetFiles(Path.Combine(storage, "files", "Music")), Path.GetFileName)));
+        config.Uninitialize();
+    }
+
     static string storage(BTWConfig config)
     {
         return (string)Registry.GetValue("HKEY_CURRENT_USER\\" + DeviceKey, "Storage", "");
@@ -149,6 +192,7 @@ class Program
         again.Uninitialize();
 
         Pim(work);
+        Files(work);
 
         BTWConfig stranger = Open(0x00aabbccddee);
         Console.WriteLine("unpaired 00aabbccddee: " + stranger.Initialize());
