@@ -320,11 +320,12 @@ namespace BTWUIExt
  
         private void app_Startup(object sender, StartupEventArgs e)
         {
-            // Shutdown only requests the exit, and StartupUri may still create the main window
-            // before the application ends.
+            // Shutdown only requests the exit, so StartupUri is cleared first: the main window is
+            // not created when the application ends here.
             if (e.Args.Length == 0)
             {
                 System.Windows.Forms.MessageBox.Show("No command line arguments were passed.  Pass /deviceAddr=<deviceaddr>. Example, BTWMHstUIExt /deviceAddr=00aabbccddee");
+                StartupUri = null;
                 Shutdown();
             }
             else
@@ -351,12 +352,14 @@ namespace BTWUIExt
                     else
                     {
                         // Exit the app!!
+                        StartupUri = null;
                         Shutdown();
                     }
                 }
                 // Check if the app is already running if so, bring up that window and shut this one down!
                 if (IsAppAlreadyRunning())
                 {
+                    StartupUri = null;
                     Shutdown();
                 }
             }

@@ -9,35 +9,6 @@ using System.Resources;
 namespace BTWUIExt
 {
     /// <summary>
-    /// Base window that loads its markup from ftpwizard.xaml. _contentLoaded makes
-    /// InitializeComponent load it at most once.
-    /// </summary>
-    public class NavigationWindow : System.Windows.Navigation.NavigationWindow, System.Windows.Markup.IComponentConnector
-    {
-        private bool _contentLoaded;
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/BTWUIExt;component/ftpwizard.xaml", System.UriKind.Relative);
-            #line 1 "..\..\ftpwizard.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            #line default
-            #line hidden
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            // No named elements or events are wired here; this only marks the component as loaded.
-            this._contentLoaded = true;
-        }
-    }
-
-    /// <summary>
     /// FtpWizard
     /// </summary>
     public class ftpWizard : BTWUIExt.NavigationWindow

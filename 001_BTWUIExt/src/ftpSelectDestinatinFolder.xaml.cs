@@ -108,7 +108,7 @@ namespace BTWUIExt
         public bool EnumSubFolders()
         {
             g_btwConfig.ODS(false, "+mydeviceFolder.EnumSubFolders");
-            if (!_fEnumerated)
+            if (!_parent._fEnumerated)
             {
                 // The parent is passed as userData so that onRefresh adds the results to the node
                 // being expanded, not to the placeholder.

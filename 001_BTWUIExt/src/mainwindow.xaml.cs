@@ -584,7 +584,7 @@ namespace BTWUIExt
             BitmapImage homeIcon = new BitmapImage();
 
             homeIcon.BeginInit();
-            homeIcon.UriSource = new Uri("pack://application:,,/Resources/config.ico", UriKind.RelativeOrAbsolute);
+            homeIcon.UriSource = new Uri("pack://application:,,,/Resources/config.ico", UriKind.RelativeOrAbsolute);
 
             homeIcon.EndInit();
             imageConfigSettings.Source = homeIcon;
@@ -1185,7 +1185,7 @@ namespace BTWUIExt
             BitmapImage myImageData = new BitmapImage();
 
             myImageData.BeginInit();
-            myImageData.UriSource = new Uri("pack://application:,,/Resources/bt_logo"
+            myImageData.UriSource = new Uri("pack://application:,,,/Resources/bt_logo"
                     + m_nElapsedCount.ToString() + ".bmp", UriKind.RelativeOrAbsolute);
 
             myImageData.EndInit();
@@ -2626,7 +2626,7 @@ namespace BTWUIExt
                 BlueConnectedImage = new BitmapImage();
 
                 BlueConnectedImage.BeginInit();
-                BlueConnectedImage.UriSource = new Uri("pack://application:,,/Resources/Connected.jpg", UriKind.RelativeOrAbsolute);
+                BlueConnectedImage.UriSource = new Uri("pack://application:,,,/Resources/Connected.jpg", UriKind.RelativeOrAbsolute);
 
                 BlueConnectedImage.EndInit();
 
@@ -2635,7 +2635,7 @@ namespace BTWUIExt
                 ConnectedImage = new BitmapImage();
 
                 ConnectedImage.BeginInit();
-                ConnectedImage.UriSource = new Uri("pack://application:,,/Resources/BlueConnected.jpg", UriKind.RelativeOrAbsolute);
+                ConnectedImage.UriSource = new Uri("pack://application:,,,/Resources/BlueConnected.jpg", UriKind.RelativeOrAbsolute);
 
                 ConnectedImage.EndInit();
 
@@ -2661,7 +2661,7 @@ namespace BTWUIExt
                 BlueConnectedImage = new BitmapImage();
 
                 BlueConnectedImage.BeginInit();
-                BlueConnectedImage.UriSource = new Uri("pack://application:,,/Resources/NotConnected.jpg", UriKind.RelativeOrAbsolute);
+                BlueConnectedImage.UriSource = new Uri("pack://application:,,,/Resources/NotConnected.jpg", UriKind.RelativeOrAbsolute);
 
                 BlueConnectedImage.EndInit();
 
@@ -2670,7 +2670,7 @@ namespace BTWUIExt
                 ConnectedImage = new BitmapImage();
 
                 ConnectedImage.BeginInit();
-                ConnectedImage.UriSource = new Uri("pack://application:,,/Resources/NotConnectedNoX.jpg", UriKind.RelativeOrAbsolute);
+                ConnectedImage.UriSource = new Uri("pack://application:,,,/Resources/NotConnectedNoX.jpg", UriKind.RelativeOrAbsolute);
 
                 ConnectedImage.EndInit();
 

@@ -636,7 +636,7 @@ namespace BTWUIExt
                      syncEmailStatus.Visibility = Visibility.Visible;
                      syncEmailStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringSynchronizing);
                      syncEmailStatus.Text += " ";
-                     syncEmailStatus.Text += App.GetString(App.BTWUIExtResourceIDS.stringNotes);
+                     syncEmailStatus.Text += App.GetString(App.BTWUIExtResourceIDS.stringEmail);
                      syncEmailStatus.Text += " ";
                      syncEmailStatus.Text += m_nCurrent.ToString();
                      syncEmailStatus.Text += " " + App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
