@@ -29,32 +29,6 @@ namespace BTWTests
             return device;
         }
 
-        // Points a BTConfig setting at a value for the test's length and restores it afterwards.
-        sealed class Setting : IDisposable
-        {
-            readonly string key, name;
-            readonly object before;
-
-            public Setting(string key, string name, object value)
-            {
-                this.key = key;
-                this.name = name;
-                before = Registry.GetValue(Root + key, name, null);
-                Registry.SetValue(Root + key, name, value);
-            }
-
-            public void Dispose()
-            {
-                using (RegistryKey k = Registry.CurrentUser.CreateSubKey("Software\\Talvalio\\BTConfig\\" + key))
-                {
-                    if (before != null)
-                        k.SetValue(name, before);
-                    else
-                        k.DeleteValue(name, false);
-                }
-            }
-        }
-
         [Fact]
         public void ParseVCard_calls_back_per_contact_reading_parameters_and_folded_lines()
         {

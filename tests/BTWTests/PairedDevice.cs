@@ -64,4 +64,30 @@ namespace BTWTests
             Directory.Delete(Storage, true);
         }
     }
+
+    // Points a BTConfig setting at a value for the test's length and restores it afterwards.
+    public sealed class Setting : IDisposable
+    {
+        readonly string key, name;
+        readonly object before;
+
+        public Setting(string key, string name, object value)
+        {
+            this.key = key;
+            this.name = name;
+            before = Registry.GetValue("HKEY_CURRENT_USER\\Software\\Talvalio\\BTConfig\\" + key, name, null);
+            Registry.SetValue("HKEY_CURRENT_USER\\Software\\Talvalio\\BTConfig\\" + key, name, value);
+        }
+
+        public void Dispose()
+        {
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey("Software\\Talvalio\\BTConfig\\" + key))
+            {
+                if (before != null)
+                    k.SetValue(name, before);
+                else
+                    k.DeleteValue(name, false);
+            }
+        }
+    }
 }

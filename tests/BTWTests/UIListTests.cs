@@ -27,7 +27,6 @@ namespace BTWTests
             File.WriteAllText(Path.Combine(device.Storage, "pb", "ann.vcf"), Ann);
             File.WriteAllText(Path.Combine(device.Storage, "pb", "bob.vcf"), Bob);
             File.WriteAllText(Path.Combine(device.Storage, "cal", "review.vcs"), Review);
-            Registry.SetValue("HKEY_CURRENT_USER\\Software\\Talvalio\\BTConfig\\Backup", "RootFolder", Path.Combine(device.Storage, "backups"));
             BTWConfig config = device.Open();
             object userData = null;
             Assert.Equal(BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_SUCCESS, config.BackupDevice(delegate { }, delegate { }, ref userData, false, true, false, true));
@@ -35,29 +34,17 @@ namespace BTWTests
             return config;
         }
 
-        static void ForgetBackupRoot()
-        {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talvalio\\BTConfig\\Backup"))
-                key.DeleteValue("RootFolder", false);
-        }
-
         [Fact]
         public void A_backup_made_by_BackupDevice_is_listed_with_its_date_name()
         {
             using (PairedDevice device = new PairedDevice(0x5A020C, "PIMSync"))
+            using (new Setting("Backup", "RootFolder", Path.Combine(device.Storage, "backups")))
             {
-                try
-                {
-                    BackedUp(device);
-                    backupList list = new backupList();
-                    backupDetails set = Assert.Single(list);
-                    Assert.StartsWith("Test Device (", set.BackupDateName);
-                    Assert.Equal(2, set.BackupType.Count);
-                }
-                finally
-                {
-                    ForgetBackupRoot();
-                }
+                BackedUp(device);
+                backupList list = new backupList();
+                backupDetails set = Assert.Single(list);
+                Assert.StartsWith("Test Device (", set.BackupDateName);
+                Assert.Equal(2, set.BackupType.Count);
             }
         }
 
@@ -65,26 +52,20 @@ namespace BTWTests
         public void Contact_and_calendar_lists_keep_only_what_matches_the_search_text()
         {
             using (PairedDevice device = new PairedDevice(0x5A020C, "PIMSync"))
+            using (new Setting("Backup", "RootFolder", Path.Combine(device.Storage, "backups")))
             {
-                try
-                {
-                    BackedUp(device);
-                    string set = Directory.GetDirectories(Path.Combine(device.Storage, "backups"))[0];
-                    contactList contacts = new contactList();
-                    contacts.GetContacts(Path.Combine(set, "pb"), null);
-                    Assert.Equal(2, contacts.Count);
-                    contacts.GetContacts(Path.Combine(set, "pb"), "acme");
-                    Assert.Equal("Bob", Assert.Single(contacts)._firstName);
-                    calendarList entries = new calendarList();
-                    entries.GetCalendarItems(Path.Combine(set, "cal"), "budget");
-                    Assert.Equal("Budget review", Assert.Single(entries).Summary);
-                    entries.GetCalendarItems(Path.Combine(set, "cal"), "party");
-                    Assert.Empty(entries);
-                }
-                finally
-                {
-                    ForgetBackupRoot();
-                }
+                BackedUp(device);
+                string set = Directory.GetDirectories(Path.Combine(device.Storage, "backups"))[0];
+                contactList contacts = new contactList();
+                contacts.GetContacts(Path.Combine(set, "pb"), null);
+                Assert.Equal(2, contacts.Count);
+                contacts.GetContacts(Path.Combine(set, "pb"), "acme");
+                Assert.Equal("Bob", Assert.Single(contacts)._firstName);
+                calendarList entries = new calendarList();
+                entries.GetCalendarItems(Path.Combine(set, "cal"), "budget");
+                Assert.Equal("Budget review", Assert.Single(entries).Summary);
+                entries.GetCalendarItems(Path.Combine(set, "cal"), "party");
+                Assert.Empty(entries);
             }
         }
 
@@ -92,20 +73,14 @@ namespace BTWTests
         public void Search_lists_each_backup_set_that_holds_a_match()
         {
             using (PairedDevice device = new PairedDevice(0x5A020C, "PIMSync"))
+            using (new Setting("Backup", "RootFolder", Path.Combine(device.Storage, "backups")))
             {
-                try
-                {
-                    BackedUp(device);
-                    searchList search = new searchList();
-                    search.searchPimItems("555-0101");
-                    Assert.Single(search);
-                    search.searchPimItems("nobody");
-                    Assert.Empty(search);
-                }
-                finally
-                {
-                    ForgetBackupRoot();
-                }
+                BackedUp(device);
+                searchList search = new searchList();
+                search.searchPimItems("555-0101");
+                Assert.Single(search);
+                search.searchPimItems("nobody");
+                Assert.Empty(search);
             }
         }
 
