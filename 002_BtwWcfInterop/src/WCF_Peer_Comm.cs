@@ -153,14 +153,13 @@ namespace WCF_Peer_Comm
         /// </summary>
         public void CreateSendChannel(string devAddress, string serviceName)
         {
-            string peer = PeerSettings.Get(devAddress);
-            if (peer == null)
+            string endPoint = PeerSettings.Get(devAddress);
+            if (endPoint == null)
             {
                 Trace.WriteLine("WCF_Peer_Comm: no peer address configured for " + devAddress);
                 onComplete(false);
                 return;
             }
-            string endPoint = peer;
             ICommunicationObject comm;
             try
             {

@@ -57,6 +57,7 @@ class Program
     {
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Talvalio\\BTConfig\\Backup"))
             key.SetValue("RootFolder", Path.Combine(work, "backups"));
+        string phone = Path.Combine(work, "phone");
         string pcContacts = Path.Combine(work, "pc-contacts");
         Directory.CreateDirectory(pcContacts);
         File.WriteAllText(Path.Combine(pcContacts, "carol.vcf"), "BEGIN:VCARD\r\nN:Brown;Carol\r\nEND:VCARD\r\n");
@@ -78,9 +79,9 @@ class Program
         foreach (string file in Directory.GetFiles(Path.Combine(set, "pb")))
             config.ParseVCard(file, OnContact, ref list);
         config.ParseVCAL(Path.Combine(set, "cal", "review.vcs"), OnCalendarEntry, ref list);
-        File.Delete(Path.Combine(storage(config), "pb", "bob.vcf"));
+        File.Delete(Path.Combine(phone, "pb", "bob.vcf"));
         Console.WriteLine("RestoreDevice(bob.vcf): " + (int)config.RestoreDevice(Path.Combine(set, "pb", "bob.vcf"))
-            + ", back on the phone: " + File.Exists(Path.Combine(storage(config), "pb", "bob.vcf")));
+            + ", back on the phone: " + File.Exists(Path.Combine(phone, "pb", "bob.vcf")));
 
         config.ReadPIMSyncSettings();
         Console.WriteLine("PC contact stores: " + string.Join(", ", (string[])config.m_PhoneStorePIMs.ToArray(typeof(string))));
@@ -95,7 +96,7 @@ class Program
         config.StartPIMSync();
         synchronized.WaitOne(30000);
         Console.WriteLine("PC contacts now: " + string.Join(", ", Array.ConvertAll(Directory.GetFiles(pcContacts), Path.GetFileName)));
-        Console.WriteLine("phone contacts now: " + string.Join(", ", Array.ConvertAll(Directory.GetFiles(Path.Combine(storage(config), "pb")), Path.GetFileName)));
+        Console.WriteLine("phone contacts now: " + string.Join(", ", Array.ConvertAll(Directory.GetFiles(Path.Combine(phone, "pb")), Path.GetFileName)));
         config.Uninitialize();
     }
 
@@ -140,11 +141,6 @@ class Program
         sent.WaitOne(10000);
         Console.WriteLine("Music now holds: " + string.Join(", ", Array.ConvertAll(Directory.GetFiles(Path.Combine(storage, "files", "Music")), Path.GetFileName)));
         config.Uninitialize();
-    }
-
-    static string storage(BTWConfig config)
-    {
-        return (string)Registry.GetValue("HKEY_CURRENT_USER\\" + DeviceKey, "Storage", "");
     }
 
     static void Main()

@@ -29,8 +29,7 @@ namespace wbtapiM
       public uint Class;
       public string Store, Extension, StoreList, Accept, Pim;
       public int SyncType;
-      public ArrayList Names = new ArrayList(), IDs = new ArrayList(), Folders = new ArrayList(), FolderPaths = new ArrayList(), SelectionAllowed = new ArrayList();
-      public ArrayList Paths = new ArrayList();
+      public ArrayList Names = new ArrayList(), IDs = new ArrayList(), Folders = new ArrayList(), FolderPaths = new ArrayList(), SelectionAllowed = new ArrayList(), Paths = new ArrayList();
       public uint AcceptValue, PimValue;
     }
 
@@ -301,9 +300,10 @@ namespace wbtapiM
       Directory.CreateDirectory(Path.Combine(set, m_contacts.Store));
       Directory.CreateDirectory(Path.Combine(set, m_calendar.Store));
       bool[] chosen = { fContact, fCalendar, fNotes, fEmail };
+      PimType[] types = PimTypes;
       for (int t = 0; t < chosen.Length; t++)
       {
-        PimType type = PimTypes[t];
+        PimType type = types[t];
         if (!chosen[t])
           continue;
         string folder = Path.Combine(set, type.Store);
