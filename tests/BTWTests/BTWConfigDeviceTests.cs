@@ -87,7 +87,7 @@ namespace BTWTests
         }
 
         [Fact]
-        public void Connect_refuses_a_missing_service_and_a_radio_that_is_off()
+        public void Connect_refuses_a_missing_service_and_reports_error_connecting_with_the_radio_off()
         {
             using (PairedDevice device = new PairedDevice(Phone, "DialUp"))
             {
@@ -97,7 +97,9 @@ namespace BTWTests
                 try
                 {
                     Assert.False(config.IsDeviceEnabled());
-                    Assert.Equal(BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_CONNECTION_FAILED, config.ConnectToInternet());
+                    Assert.Equal(BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_SUCCESS, config.ConnectToInternet());
+                    Assert.True(device.StatusChanged.WaitOne(10000));
+                    Assert.Equal(new[] { device.Address.ToString("x12") + " window 81000181" }, device.Statuses);
                     Assert.Equal(BTW_ITEM_STATE.BTW_ITEM_STATE_DISCONNECTED, config.getDialupConnectionState());
                 }
                 finally

@@ -255,16 +255,14 @@ namespace wbtapiM
 
     /// <summary>
     /// Starts connecting or disconnecting one service; the end state comes through
-    /// HSPStateChangeCallback. A service the device lacks is an invalid parameter, and no link can
-    /// start while the radio is off.
+    /// HSPStateChangeCallback. A service the device lacks is an invalid parameter; with the radio
+    /// off the connect still starts, and the callback reports that it could not come up.
     /// </summary>
     private BTW_CONFIG_RETCODE ChangeService(string service, bool connect, bool installed)
     {
       ODS(false, (connect ? "BTWConfig.Connect " : "BTWConfig.Disconnect ") + service);
       if (!installed)
         return BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_INVALID_PARAM;
-      if (connect && !CWBtAPI.RadioEnabled)
-        return BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_CONNECTION_FAILED;
       m_stack.ChangeService(service, connect, HSPStateChangeCallback);
       return BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_SUCCESS;
     }

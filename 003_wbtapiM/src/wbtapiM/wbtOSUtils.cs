@@ -27,14 +27,15 @@ namespace wbtapiM
     private static extern IntPtr LoadImage(IntPtr hinst, IntPtr lpszName, uint uType, int cxDesired, int cyDesired, uint fuLoad);
 
     /// <summary>
-    /// Writes icon iconIndex of sourceFile as a bitmap (format by bitmapPath's extension).
+    /// Writes the icon with resource id iconIndex of sourceFile as a bitmap (format by bitmapPath's
+    /// extension). ExtractIconEx takes a resource id as a negative number.
     /// </summary>
     public bool ExtractIconToBitmap(int iconIndex, string sourceFile, string bitmapPath)
     {
       try
       {
         IntPtr[] large = new IntPtr[1];
-        if (ExtractIconEx(Environment.ExpandEnvironmentVariables(sourceFile), iconIndex, large, null, 1) == 0 || large[0] == IntPtr.Zero)
+        if (ExtractIconEx(Environment.ExpandEnvironmentVariables(sourceFile), -iconIndex, large, null, 1) == 0 || large[0] == IntPtr.Zero)
           return false;
         try
         {
