@@ -320,13 +320,13 @@ namespace BTWUIExt
  
         private void app_Startup(object sender, StartupEventArgs e)
         {
-            // Shutdown only requests the exit, so StartupUri is cleared first: the main window is
-            // not created when the application ends here.
+            // Shutdown only requests the exit, so each path that ends the application returns at
+            // once: the main window is created only at the end, once the arguments are good.
             if (e.Args.Length == 0)
             {
                 System.Windows.Forms.MessageBox.Show("No command line arguments were passed.  Pass /deviceAddr=<deviceaddr>. Example, BTWMHstUIExt /deviceAddr=00aabbccddee");
-                StartupUri = null;
                 Shutdown();
+                return;
             }
             else
             {
@@ -340,8 +340,7 @@ namespace BTWUIExt
                         string captureDevice = m.Groups["argname"].Value;
                         String s = captureDevice;
                         // Unknown /name=value arguments are ignored. An argument that does not
-                        // match the pattern requests a shutdown, but the remaining arguments are
-                        // still parsed.
+                        // match the pattern ends the application.
                         switch (s)
                         {
                             case "/deviceAddr":
@@ -352,17 +351,18 @@ namespace BTWUIExt
                     else
                     {
                         // Exit the app!!
-                        StartupUri = null;
                         Shutdown();
+                        return;
                     }
                 }
                 // Check if the app is already running if so, bring up that window and shut this one down!
                 if (IsAppAlreadyRunning())
                 {
-                    StartupUri = null;
                     Shutdown();
+                    return;
                 }
             }
+            new mainWindow().Show();
         }
     }
 }
