@@ -356,7 +356,8 @@ namespace BTWUIExt
                     }
                 }
                 // Check if the app is already running if so, bring up that window and shut this one down!
-                if (IsAppAlreadyRunning())
+                // Without a device address there is nothing to run or to look for.
+                if (m_sdeviceAddr == null || IsAppAlreadyRunning())
                 {
                     Shutdown();
                     return;

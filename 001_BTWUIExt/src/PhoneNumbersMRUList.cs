@@ -35,7 +35,9 @@ namespace BTWUIExt
                         Add(s);
                     }
                 }
+                regBtw.Close();
             }
+            HKCU.Close();
         }
 
         public void SaveList()
@@ -60,7 +62,9 @@ namespace BTWUIExt
                 {
                     regBtw.SetValue(i.ToString(), this[i], RegistryValueKind.String);
                 }
+                regBtw.Close();
             }
+            HKCU.Close();
         }
 
         /// <summary>

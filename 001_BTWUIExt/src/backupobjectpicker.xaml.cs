@@ -16,8 +16,8 @@ namespace BTWUIExt
         #region Member Variables
         /// <summary>
         /// Fields from here through m_nAction are written by the backup callbacks on the worker
-        /// thread and read later by onBackupStatus on the UI thread, so each status update only
-        /// shows the values present when the dispatcher runs it.
+        /// thread and read by onBackupStatus on the UI thread; each callback waits for that update,
+        /// so the next callback cannot overwrite them first.
         /// </summary>
         bool m_fObjectStatus;
         uint m_dwObjectType;
@@ -35,6 +35,12 @@ namespace BTWUIExt
         /// update and onUIReset skips the result message.
         /// </summary>
         bool m_fAborted;                                                                                // Flag that specifies Backup is Aborted or Not
+
+        /// <summary>
+        /// Set when the worker thread starts and cleared by onUIReset, so a new backup cannot
+        /// start before a cancelled one has returned.
+        /// </summary>
+        bool m_fBackupRunning;
 
         /// <summary>
         /// Holds what BackupDevice returned on the worker thread; onUIReset reads it to choose
@@ -284,8 +290,8 @@ namespace BTWUIExt
         #region backup thread handlers
         private delegate void backupStatusDelegate();
         /// <summary>
-        /// Runs on the UI thread through the dispatcher. It reads the shared fields, so it shows
-        /// the most recent values rather than the exact values of the call that queued it.
+        /// Runs on the UI thread through the dispatcher. It reads the shared fields, which the
+        /// calling callback set and does not change until this returns.
         /// </summary>
         public void onBackupStatus()
         {
@@ -432,8 +438,8 @@ namespace BTWUIExt
 
         /// <summary>
         /// Called on the backup thread. It stores the counts and marshals the update to the UI
-        /// thread with BeginInvoke, because WPF controls can only be touched by their owning
-        /// thread.
+        /// thread with Invoke, because WPF controls can only be touched by their owning thread,
+        /// and waits for it so a later callback cannot replace the counts before they are shown.
         /// </summary>
         public void onBackupStatusInt(long bda, uint dwObjectType,
             uint nCurrent, uint nTotal)
@@ -443,7 +449,7 @@ namespace BTWUIExt
             m_dwObjectType = dwObjectType;
             m_nCurrent = nCurrent;
             m_nTotal = nTotal;
-            btnBackup.Dispatcher.BeginInvoke(
+            btnBackup.Dispatcher.Invoke(
                 System.Windows.Threading.DispatcherPriority.Normal,
                 new backupStatusDelegate(onBackupStatus));
             m_btwConfig.ODS(false, "-backupObjectPicker.onBackupStatusInt");
@@ -460,7 +466,7 @@ namespace BTWUIExt
             m_dwObjectType = dwObjectType;
             m_strObjectName = strObjectName;
             m_nAction = nAction;
-            btnBackup.Dispatcher.BeginInvoke(
+            btnBackup.Dispatcher.Invoke(
                 System.Windows.Threading.DispatcherPriority.Normal,
                 new backupStatusDelegate(onBackupStatus));
             m_btwConfig.ODS(false, "-backupObjectPicker.onBackupObjectStatusInt");
@@ -476,6 +482,7 @@ namespace BTWUIExt
 
             // Set Back the Cursor of Operation Button to Arrow root
             btnBackup.Cursor = Cursors.Arrow;
+            m_fBackupRunning = false;
 
             // Remove All the Progress Bar
             backupCalendarProgress.Visibility = Visibility.Hidden;
@@ -548,12 +555,15 @@ namespace BTWUIExt
 
         /// <summary>
         /// The button toggles on its label: if the label is anything other than the cancel text, a
-        /// backup starts; otherwise the running backup is aborted. Every label change must
-        /// therefore use these same resource strings.
+        /// backup starts, once a cancelled one has returned; otherwise the running backup is
+        /// aborted. Every label change must therefore use these same resource strings.
         /// </summary>
         public void onClickBackup(object sender, RoutedEventArgs e)
         {
             m_btwConfig.ODS(false, "+backupObjectPicker.onClickBackup");
+            // A cancelled backup that has not returned yet blocks a new start.
+            if (m_fBackupRunning && m_fAborted)
+                return;
             // if text is "Start Backup"
             if ((txtbtnBackup.Text).CompareTo((string)App.GetString(
                 App.BTWUIExtResourceIDS.stringCancelBackup)) != 0)
@@ -606,6 +616,7 @@ namespace BTWUIExt
                 thread = new System.Threading.Thread(backupThread);
                 // An STA apartment is requested for the worker thread that calls BackupDevice.
                 thread.SetApartmentState(System.Threading.ApartmentState.STA);
+                m_fBackupRunning = true;
                 thread.Start();
 
             }

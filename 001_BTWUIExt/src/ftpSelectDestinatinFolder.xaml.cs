@@ -216,13 +216,14 @@ namespace BTWUIExt
 
         /// <summary>
         /// Runs on the UI thread after enumeration. It refreshes the item that was expanded and
-        /// re-enables the buttons that onItemExpanding disabled.
+        /// re-enables the tree and the buttons that onItemExpanding disabled.
         /// </summary>
         public void UIRefresh()
         {
             m_wizardData._btwConfig.ODS(false, "+ftpSelectDestinatinFolder.UIRefresh");
             _curtvItem.Items.Refresh();
             _curtvItem = null;
+            NavigatorTree.IsEnabled = true;
             finishButton.IsEnabled = true;
             cancelButton.IsEnabled = true;
             this.Cursor = Cursors.Arrow;
@@ -239,14 +240,15 @@ namespace BTWUIExt
 
         /// <summary>
         /// Item 0 is the placeholder or the first real folder; only a node not yet enumerated
-        /// starts a device query.
+        /// starts a device query. A folder with no subfolders has no item 0 (a double-click still
+        /// expands it) and starts nothing.
         /// </summary>
         public void onItemExpanding(Object sender, RoutedEventArgs e)
         {
             m_wizardData._btwConfig.ODS(false, "+ftpSelectDestinatinFolder.onItemExpanding");
             TreeViewItem tvi = e.OriginalSource as TreeViewItem;
             _curtvItem = tvi;
-            mydeviceFolder folder = tvi.Items[0] as mydeviceFolder;
+            mydeviceFolder folder = tvi.Items.Count > 0 ? tvi.Items[0] as mydeviceFolder : null;
             if (folder != null)
             {
                 this.Cursor = Cursors.Wait;
@@ -254,10 +256,16 @@ namespace BTWUIExt
                 if (folder.EnumSubFolders())
                 {
                     this.Cursor = Cursors.Wait;
-                    // Finish and Cancel stay disabled while the query runs, so the page cannot
-                    // return or send before UIRefresh runs.
+                    // The tree, Finish and Cancel stay disabled while the query runs, so no other
+                    // node starts a query and the page cannot return or send before UIRefresh runs.
+                    NavigatorTree.IsEnabled = false;
                     finishButton.IsEnabled = false;
                     cancelButton.IsEnabled = false;
+                }
+                else
+                {
+                    // Nothing was queried, so no UIRefresh comes to restore the cursor.
+                    this.Cursor = Cursors.Arrow;
                 }
 
             }

@@ -96,11 +96,12 @@ namespace BTWUIExt
         }
 
         /// <summary>
-        /// Any selection change, including one that clears the selection, turns Remove on.
+        /// Remove is on only while an item is selected; a change that clears the selection turns
+        /// it off.
         /// </summary>
         private void onSelectItem(object sender, RoutedEventArgs e)
         {
-            btnRemove.IsEnabled = true;
+            btnRemove.IsEnabled = fileListBox.SelectedIndex != -1;
         }        
 
         private void onRemoveClick(object sender, RoutedEventArgs e)
@@ -190,7 +191,7 @@ namespace BTWUIExt
             }
             else if (m_wizardData._btwConfig.isBIPInstalled())
             {
-                openDialog.Filter = "*.jpg|*.jpeg|*.jpe|*.jfif|*.gif|(.tif|*.tiff|*.bmp|*.png|*.ico";
+                openDialog.Filter = "Images|*.jpg;*.jpeg;*.jpe;*.jfif;*.gif;*.tif;*.tiff;*.bmp;*.png;*.ico";
             }
             else
             {

@@ -25,11 +25,11 @@ namespace BTWUIExt
             String assemblyLocation = System.Reflection.Assembly.GetExecutingAssembly().Location;
             String assemblyPath = Path.GetDirectoryName(assemblyLocation);
             SysDrawing.Image image = (SysDrawing.Image)ico2image.ConvertTo(icon, typeof(SysDrawing.Image));
-            // The file name is the current tick count; the sleep makes two back-to-back calls less
-            // likely to get the same name and overwrite each other.
-            String strFileName = DateTime.Now.Ticks.ToString() + ".jpg";
-            Thread.Sleep(10);
+            // The file name is a new GUID, so two calls never get the same name and overwrite
+            // each other.
+            String strFileName = Guid.NewGuid().ToString("N") + ".jpg";
             image.Save(assemblyPath + "\\Resources\\" + strFileName);
+            image.Dispose();
             BitmapImage myBitmapImage = new BitmapImage();
             // BitmapImage.UriSource must be in a BeginInit/EndInit block.
             myBitmapImage.BeginInit();

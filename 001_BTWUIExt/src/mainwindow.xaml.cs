@@ -310,6 +310,7 @@ namespace BTWUIExt
                 {
                     m_btwConfig.ODS(true, "Error saving config to registry." + e.ToString());
                 }
+                keyThisApp.Close();
             }
 
             keyCU.Close();
@@ -535,9 +536,9 @@ namespace BTWUIExt
 
             // Create a directory for image resources...
             m_btwConfig.ODS(false, "MainWindow.UICustomizeIcons.  Creating Directory .\\resources\\");
-            // A relative path, so it resolves against the current directory, not the assembly
-            // folder used for the .bmp files below.
-            DirectoryInfo dirInfo = new DirectoryInfo(@".\resources\");
+            // The assembly folder, where the .bmp and .ico files below are written and from which
+            // siteoforigin reads them back, whatever the current directory is.
+            DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\Resources\");
             dirInfo.Create();
             m_btwConfig.ODS(false, "MainWindow.UICustomizeIcons.  Creating Directory .\\resources\\ - created");
             bool retVal = false;
@@ -614,10 +615,10 @@ namespace BTWUIExt
             // through siteoforigin. If the save fails, that is ignored, and creating the frame
             // from a missing file can still fail afterwards.
             System.Drawing.Icon bthIcon = System.Drawing.Icon.FromHandle(deviceIcon);
-            // Save this in .\resources in .ico format for setting as Window icon...
+            // Save this in the assembly's Resources folder in .ico format for setting as Window icon...
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(@".\resources\" + deviceStrToLoad + ".ico", System.IO.FileMode.Create);
+                System.IO.FileStream fs = new System.IO.FileStream(appDir + @"\Resources\" + deviceStrToLoad + ".ico", System.IO.FileMode.Create);
                 bthIcon.Save(fs);
                 bthIcon.Dispose();
                 fs.Close();

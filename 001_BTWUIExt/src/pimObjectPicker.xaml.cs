@@ -614,11 +614,13 @@ namespace BTWUIExt
                         searchResultsDummyItem.Header = App.GetString(App.BTWUIExtResourceIDS.stringFound) + " " + mySearchList.Count + " " + App.GetString(App.BTWUIExtResourceIDS.stringFoundMessage) + " " + txtSearch.Text.Trim() + ".\n" + App.GetString(App.BTWUIExtResourceIDS.stringFoundMessage1);
                         searchResultsDummyItem.Visibility = Visibility.Visible;
                         // When there are hits, a text node with the count is shown in the details
-                        // pane, and the search node is selected and scrolled into view.
-                        detailsTreeView.Items.Add(searchResultsDummyItem);
+                        // pane, and the search node is selected and scrolled into view. A repeated
+                        // search with the search node still selected finds the text node there.
+                        if (!detailsTreeView.Items.Contains(searchResultsDummyItem))
+                            detailsTreeView.Items.Add(searchResultsDummyItem);
 
                         searchListItem.TranslatePoint(new Point(0, 0), backupListItem);
-                        Point ml = searchListItem.PointToScreen(new Point(0, 0));
+                        Point ml = searchListItem.TranslatePoint(new Point(0, 0), backupTree);
                         // The tree's first visual child is expected to contain the ScrollViewer.
                         // If the template differs, scrolling is simply skipped.
                         DependencyObject child = VisualTreeHelper.GetChild(backupTree, 0);

@@ -43,6 +43,7 @@ namespace BTWUIExt
         /// </summary>
         public void ParseCallbackInt(BTWVCalObject o)
         {
+            if (_stopParsing) return;
             if (o.GetEndDate().ToLower().Contains(_strSearchPattern) ||
                     o.GetEventDescription().ToLower().Contains(_strSearchPattern) ||
                     o.GetEventSummary().ToLower().Contains(_strSearchPattern) ||
@@ -63,7 +64,7 @@ namespace BTWUIExt
                 bceType._searchCriteria = _strSearchPattern;
                 // After a match, the type is reset and _stopParsing is raised, so each type is
                 // added at most once per set; the caller stops at the next file boundary, and
-                // matches later in the same file add nothing new.
+                // the check at the top skips the rest of the same file.
                 _curTypeName = backupType.typeName.typeUnknown;
                 _sCurTypePath = null;
                 _stopParsing = true;
@@ -83,6 +84,7 @@ namespace BTWUIExt
 
         public void ParseCallbackInt(BTWPIMObject o)
         {
+            if (_stopParsing) return;
             if (o.GetTitle().ToLower().Contains(_strSearchPattern) ||
                     o.GetLastName().ToLower().Contains(_strSearchPattern) ||
                     o.GetFirstName().ToLower().Contains(_strSearchPattern) ||

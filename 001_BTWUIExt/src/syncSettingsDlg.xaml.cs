@@ -426,7 +426,8 @@ namespace BTWUIExt
                 dwDefaults++;
                 m_btwConfig.SetAcceptBizCards( (UInt32) SYNC_VALUE.BIZCARDS );
                 // The checkbox can only be checked when its store list has entries, because
-                // loading disables it otherwise. So SelectedIndex is set to a valid entry here.
+                // loading unchecks and disables it otherwise. So SelectedIndex is set to a valid
+                // entry here.
                 UInt32 dwStoreObjectEntryID = (UInt32)m_btwConfig.m_PhoneStorePIMIDs[comboBizCards.SelectedIndex];
                 m_btwConfig.SetBizCardPim( dwStoreObjectEntryID );
             }
@@ -534,6 +535,7 @@ namespace BTWUIExt
             if (m_btwConfig.m_PhoneStorePIMs.Count == 0)
             {
                 chkAcceptBizCards.IsEnabled = false;
+                chkAcceptBizCards.IsChecked = false;
             }
             else
             {
@@ -559,6 +561,7 @@ namespace BTWUIExt
             if (m_btwConfig.m_CalendarStorePIMs.Count == 0)
             {
                 chkAcceptCalendarItems.IsEnabled = false;
+                chkAcceptCalendarItems.IsChecked = false;
             }
             else
             {
@@ -583,6 +586,7 @@ namespace BTWUIExt
             if (m_btwConfig.m_MessageStorePIMs.Count == 0)
             {
                 chkAcceptEmailMessages.IsEnabled = false;
+                chkAcceptEmailMessages.IsChecked = false;
             }
             else
             {
@@ -607,6 +611,7 @@ namespace BTWUIExt
             if (m_btwConfig.m_NotesStorePIMs.Count == 0)
             {
                 chkAcceptNotes.IsEnabled = false;
+                chkAcceptNotes.IsChecked = false;
             }
             else
             {

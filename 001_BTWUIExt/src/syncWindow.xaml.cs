@@ -23,8 +23,8 @@ namespace BTWUIExt
         string _messageClass;
         bool _fChecked;
         /// <summary>
-        /// Shared by every tree and window. It holds the last node marked checked, outlives a
-        /// closed window, and changes only when a node matches by name or gets checked.
+        /// Shared by every tree and window. Each syncWindow clears it before building its tree;
+        /// it then holds the last node that matched by name or got checked.
         /// </summary>
         public static myolFolder g_selectedFolder;
 
@@ -165,7 +165,7 @@ namespace BTWUIExt
         /// Indexed by (int)flType, so the order must match folderType: olNote, olCalendar,
         /// olContact, olTasks, olJournal, olStickyNote.
         /// </summary>
-        private string[] _folderType = { "IPM.Note", "IPM.Appointment", "IPM.Contact", "IPM.Tasks", "IPM.Journal", "IPM.StickyNote" };
+        private string[] _folderType = { "IPM.Note", "IPM.Appointment", "IPM.Contact", "IPM.Task", "IPM.Activity", "IPM.StickyNote" };
         myolFolder _olFolder;
         public string _selectedFolder = "";
         public string _selectedFolderPath = "";
@@ -180,7 +180,9 @@ namespace BTWUIExt
             {
                 _selectedFolder = GetOutlookDefaultFolder(flType);
             }
-            // The whole folder tree is enumerated here, before the window is shown.
+            // The whole folder tree is enumerated here, before the window is shown. A selection
+            // left by an earlier window is dropped first.
+            myolFolder.g_selectedFolder = null;
             _olFolder = new myolFolder(null, _folderType[(int)flType], _selectedFolder);
             NavigatorTree.DataContext = _olFolder;
             UICustomizeForDeviceType();
@@ -193,9 +195,9 @@ namespace BTWUIExt
         public void onOK(object sender, RoutedEventArgs e)
         {
             App.m_btwConfig.ODS(false, "+syncWindow.onOK");
-            // Outputs change only when a node is selected and its name differs. Otherwise
-            // _selectedFolderPath stays "", even when the caller passed a folder name.
-            if (myolFolder.g_selectedFolder != null && _selectedFolder != myolFolder.g_selectedFolder.Name)
+            // Outputs take the selected node, also when it is the folder the caller passed, so its
+            // path is returned too. With no node selected they stay as they were.
+            if (myolFolder.g_selectedFolder != null)
             {
                 _selectedFolder = myolFolder.g_selectedFolder.Name;
                 _selectedFolderPath = myolFolder.g_selectedFolder.Path;

@@ -81,6 +81,14 @@ namespace BTWTests
                 Assert.Single(search);
                 search.searchPimItems("nobody");
                 Assert.Empty(search);
+                // Two matches in one file still list its type once, with the type's folder.
+                string set = Directory.GetDirectories(Path.Combine(device.Storage, "backups"))[0];
+                File.WriteAllText(Path.Combine(set, "pb", "zed.vcf"), Ann.Replace("Ann", "Zed") + Bob.Replace("Bob", "Zed"));
+                File.WriteAllText(Path.Combine(set, "cal", "zed.vcs"), Review.Replace("Budget", "Zed") + Review.Replace("Budget review", "Zed lunch"));
+                search.searchPimItems("zed");
+                backupDetails found = Assert.Single(search);
+                Assert.Equal(2, found.BackupType.Count);
+                Assert.All(found.BackupType, type => Assert.NotNull(type._path));
             }
         }
 
