@@ -409,8 +409,9 @@ internal unsafe partial class Module1
     if (f > -5.787037037037037E-06)
       return f;
     // OLE dates before day zero store the time of day as a positive fraction below a negative day
-    // count. This turns that into a continuous value, e.g. -1.25 (day -1, 6:00) becomes -0.75.
-    double num1 = Math.Floor(f);
+    // count. This turns that into a continuous value, e.g. -1.25 (day -1, 6:00) becomes -0.75:
+    // the day count -1 is the value rounded up.
+    double num1 = Math.Ceiling(f);
     return num1 - f + num1;
   }
 
@@ -418,9 +419,9 @@ internal unsafe partial class Module1
   {
     if (date > -5.787037037037037E-06)
       return date;
-    // Inverse of DoubleFromDate: -0.75 rounds up to 0, the -0.75 remainder is subtracted and gives
-    // -1.25 again.
-    double num1 = Math.Ceiling(date);
+    // Inverse of DoubleFromDate: -0.75 rounds down to -1, the 0.25 remainder is subtracted and
+    // gives -1.25 again.
+    double num1 = Math.Floor(date);
     double num2 = date - num1;
     return num1 - num2;
   }
