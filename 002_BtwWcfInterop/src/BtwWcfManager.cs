@@ -65,6 +65,10 @@ namespace BtwWcfInterop
         public int StopWCF()
         {
             Ods(false, "StopWCF numConnections " + numConnections + " isServiceStarted " + isServiceStarted);
+            // The senders of earlier sends are closed too; the next send connects again.
+            foreach (ConnectedDevInfo devInfo in ConnectedDevInfoList)
+                devInfo.sndr.Close();
+            ConnectedDevInfoList.Clear();
             if (isServiceStarted)
             {
                 Ods(false, "StopWCF:: DisconnectWCFService Closes receiver WCF object");
@@ -129,6 +133,8 @@ namespace BtwWcfInterop
                 Thread.Sleep(300);
             }
 
+            if (m_eventEstablish != null)
+                m_eventEstablish.Close();
             m_eventEstablish = new AutoResetEvent(false);
             ConnectToWCFService(strServiceName, DevAddress);
             // Waits up to 60 seconds for WCFServiceConnected; on timeout the half-made entry stays
