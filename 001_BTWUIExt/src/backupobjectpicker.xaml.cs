@@ -127,10 +127,10 @@ namespace BTWUIExt
                 bi.CopyPixels(pixelBitmap, stride, 0);
 
                 int i;
-                // Starts at the second pixel and steps one pixel at a time. The alpha byte is
+                // Starts at the first pixel and steps one pixel at a time. The alpha byte is
                 // written at offset i + 3, so this assumes 4 bytes per pixel in BGRA order, which
                 // matches the Bgra32 format passed to BitmapSource.Create below.
-                for (i = 4; i < (bi.PixelHeight * stride); i = i + (bi.Format.BitsPerPixel / 8))
+                for (i = 0; i < (bi.PixelHeight * stride); i = i + (bi.Format.BitsPerPixel / 8))
                 {
                     // A pixel counts as background when its first three colour bytes equal those
                     // of the top-left pixel.

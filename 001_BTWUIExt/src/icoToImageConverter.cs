@@ -12,9 +12,8 @@ namespace BTWUIExt
     class IcoToImageConverter : IValueConverter
     {
         /// <summary>
-        /// Every call writes a new image file beside the assembly and loads it back by
-        /// site-of-origin URI, so the Resources folder must exist and be writable, and the files
-        /// are never removed.
+        /// Every call writes a new image file beside the assembly, loads it back by site-of-origin
+        /// URI and removes it again, so the Resources folder must exist and be writable.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -34,9 +33,12 @@ namespace BTWUIExt
             // BitmapImage.UriSource must be in a BeginInit/EndInit block.
             myBitmapImage.BeginInit();
             // siteoforigin resolves against the application's launch folder, which here is assumed
-            // to be the same folder the image was saved to.
+            // to be the same folder the image was saved to. OnLoad reads the whole file in EndInit,
+            // so the file can be deleted right after.
+            myBitmapImage.CacheOption = BitmapCacheOption.OnLoad;
             myBitmapImage.UriSource = new Uri("pack://siteoforigin:,,,/Resources/" + strFileName);
             myBitmapImage.EndInit();
+            File.Delete(assemblyPath + "\\Resources\\" + strFileName);
 
             return myBitmapImage;
         }

@@ -2335,6 +2335,8 @@ namespace BTWUIExt
             RegistryKey keyCU = Registry.CurrentUser.OpenSubKey("Software");
             RegistryKey keyExplorerHomeFolder = keyCU.OpenSubKey(@"Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
             String myDocFolder = keyExplorerHomeFolder.GetValue("Personal") as String;
+            keyExplorerHomeFolder.Close();
+            keyCU.Close();
             String[] splitFolder = myDocFolder.Split(new string[] { @"\" }, StringSplitOptions.None);
 
             if (currRootFolder.StartsWith(myDocFolder))
