@@ -4,7 +4,6 @@ using SysDrawing = System.Drawing;
 using System.Windows.Media.Imaging;
 using System.Reflection;
 using System.IO;
-using System.Threading;
 using System.Windows.Media;
 
 namespace BTWUIExt

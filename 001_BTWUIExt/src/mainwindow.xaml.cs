@@ -535,15 +535,15 @@ namespace BTWUIExt
             }
 
             // Create a directory for image resources...
+            string filePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            string appDir = Path.GetDirectoryName(filePath);
             m_btwConfig.ODS(false, "MainWindow.UICustomizeIcons.  Creating Directory .\\resources\\");
             // The assembly folder, where the .bmp and .ico files below are written and from which
             // siteoforigin reads them back, whatever the current directory is.
-            DirectoryInfo dirInfo = new DirectoryInfo(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\Resources\");
+            DirectoryInfo dirInfo = new DirectoryInfo(appDir + @"\Resources\");
             dirInfo.Create();
             m_btwConfig.ODS(false, "MainWindow.UICustomizeIcons.  Creating Directory .\\resources\\ - created");
             bool retVal = false;
-            string filePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            string appDir = Path.GetDirectoryName(filePath);
 
             // Desktop icon is same always...
             m_btwConfig.ODS(false, "MainWindow.UICustomizeIcons.  Extracting desktop_reg");
