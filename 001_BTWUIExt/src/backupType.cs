@@ -72,13 +72,9 @@ namespace BTWUIExt
                 BitmapImage bmpImage = null;
                 wbtOSUtils OSUtils = new wbtOSUtils();
 
-                // The variable names are crossed: strWinDir holds the Program Files path and
-                // strProgramDir holds the Windows folder, and only strWinDir is used to build the
-                // executable paths.
-                String strWinDir = Environment.GetEnvironmentVariable("programfiles");
-                String strProgramDir = Environment.GetEnvironmentVariable("windir");
+                String strProgramFilesDir = Environment.GetEnvironmentVariable("programfiles");
                 
-                String strExe = strWinDir + "\\Windows Mail\\wab.exe";
+                String strAddressBookExe = strProgramFilesDir + "\\Windows Mail\\wab.exe";
 
                 // Icons are written as bitmaps into a Resources folder next to this assembly, then
                 // loaded back through a site-of-origin pack URI.
@@ -89,7 +85,7 @@ namespace BTWUIExt
                 {
                     // The return code is not checked; if extraction fails, the image still points
                     // at whatever contacts.bmp already exists, or at a missing file.
-                    bool iRet = OSUtils.ExtractIconToBitmap(1, strExe, strAssemDir + "\\Resources\\contacts.bmp");
+                    OSUtils.ExtractIconToBitmap(1, strAddressBookExe, strAssemDir + "\\Resources\\contacts.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     // The siteoforigin URI resolves against the application's launch location, so
@@ -100,10 +96,10 @@ namespace BTWUIExt
                 }
                 // The calendar program path is also used for the notes icon further down, with a
                 // different icon index.
-                String strExe2 = strWinDir + "\\Windows Calendar\\wincal.exe";
+                String strCalendarExe = strProgramFilesDir + "\\Windows Calendar\\wincal.exe";
                 if (_typename == typeName.typeCalendar)
                 {
-                    bool iRet = OSUtils.ExtractIconToBitmap(100, strExe2, strAssemDir + "\\Resources\\calendar.bmp");
+                    OSUtils.ExtractIconToBitmap(100, strCalendarExe, strAssemDir + "\\Resources\\calendar.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     bmp.UriSource = new Uri("pack://siteoforigin:,,,/Resources/calendar.bmp", System.UriKind.RelativeOrAbsolute);
@@ -113,8 +109,8 @@ namespace BTWUIExt
 
                 if (_typename == typeName.typeEmail)
                 {
-                    String strExe3 = strWinDir + "\\Windows Mail\\winmail.exe";
-                    bool iRet = OSUtils.ExtractIconToBitmap(2, strExe3, strAssemDir + "\\Resources\\email.bmp");
+                    String strMailExe = strProgramFilesDir + "\\Windows Mail\\winmail.exe";
+                    OSUtils.ExtractIconToBitmap(2, strMailExe, strAssemDir + "\\Resources\\email.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     bmp.UriSource = new Uri("pack://siteoforigin:,,,/Resources/email.bmp", System.UriKind.RelativeOrAbsolute);
@@ -123,7 +119,7 @@ namespace BTWUIExt
                 }
                 if (_typename == typeName.typeNote)
                 {
-                    bool iRet = OSUtils.ExtractIconToBitmap(117, strExe2, strAssemDir + "\\Resources\\notes.bmp");
+                    OSUtils.ExtractIconToBitmap(117, strCalendarExe, strAssemDir + "\\Resources\\notes.bmp");
                     BitmapImage bmp = new BitmapImage();
                     bmp.BeginInit();
                     bmp.UriSource = new Uri("pack://siteoforigin:,,,/Resources/notes.bmp", System.UriKind.RelativeOrAbsolute);

@@ -176,7 +176,7 @@ namespace BTWUIExt
                 chkCalendar.IsChecked = false;
                 backupCalendarStatus.Visibility = Visibility.Visible;
                 backupCalendarStatus.IsEnabled = false;
-                backupCalendarStatus.Text = "(" + (string)App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
+                backupCalendarStatus.Text = "(" + App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
             }
             if (m_btwConfig.canBackupContacts())
             {
@@ -189,7 +189,7 @@ namespace BTWUIExt
                 chkContact.IsChecked = false;
                 backupContactStatus.Visibility = Visibility.Visible;
                 backupContactStatus.IsEnabled = false;
-                backupContactStatus.Text = "(" + (string)App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
+                backupContactStatus.Text = "(" + App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
             }
             if (m_btwConfig.canBackupEmail())
             {
@@ -202,7 +202,7 @@ namespace BTWUIExt
                 chkEmail.IsChecked = false;
                 backupEmailStatus.Visibility = Visibility.Visible;
                 backupEmailStatus.IsEnabled = false;
-                backupEmailStatus.Text = "(" + (string)App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
+                backupEmailStatus.Text = "(" + App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
             }
             if (m_btwConfig.canBackupNotes())
             {
@@ -215,7 +215,7 @@ namespace BTWUIExt
                 chkNotes.IsChecked = false;
                 backupNotesStatus.Visibility = Visibility.Visible;
                 backupNotesStatus.IsEnabled = false;
-                backupNotesStatus.Text = "(" + (string)App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
+                backupNotesStatus.Text = "(" + App.GetString(App.BTWUIExtResourceIDS.stringNotSupported) + ")";
             }
 
             UICustomizeForDeviceType();
@@ -243,12 +243,12 @@ namespace BTWUIExt
                 case BTW_DEVICE_TYPE.BTW_DEVICE_TYPE_PPC:
                     uri = new Uri("pack://siteoforigin:,,,/Resources/pda_reg.bmp", UriKind.RelativeOrAbsolute);
 
-                    this.txtBackupCaption.Text = (string)App.GetString(
+                    this.txtBackupCaption.Text = App.GetString(
                                                     App.BTWUIExtResourceIDS.stringPDABackupObjectPickerCaption);
                     break;
 
                 case BTW_DEVICE_TYPE.BTW_DEVICE_TYPE_DESKTOP:
-                    this.txtBackupCaption.Text = (string)App.GetString(
+                    this.txtBackupCaption.Text = App.GetString(
                                                     App.BTWUIExtResourceIDS.stringBackupObjectPickerCaption);
                     uri = new Uri("pack://siteoforigin:,,,/Resources/desktop_reg.bmp", UriKind.RelativeOrAbsolute);
                     break;
@@ -316,12 +316,12 @@ namespace BTWUIExt
                         backupContactProgress.Minimum = 0;
                         backupContactProgress.Value = m_nCurrent;
                         backupContactStatus.Visibility = Visibility.Visible;
-                        backupContactStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupContactStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupContactStatus.Text += " ";
-                        backupContactStatus.Text += (string)App.GetString(App.BTWUIExtResourceIDS.stringContacts);
+                        backupContactStatus.Text += App.GetString(App.BTWUIExtResourceIDS.stringContacts);
 			backupContactStatus.Text += " ";
                         backupContactStatus.Text += m_nCurrent;
-                        backupContactStatus.Text += " " + (string)App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
+                        backupContactStatus.Text += " " + App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
                         backupContactStatus.Text += m_nTotal;
                         // When the current count reaches the total, the type is finished, so the
                         // progress bar is collapsed and replaced by a success count. For example,
@@ -331,14 +331,14 @@ namespace BTWUIExt
                             // backup completed for this object
                             backupContactProgress.Visibility = Visibility.Collapsed;
                             backupContactStatus.Text = m_nTotal + " " +
-                                (string)App.GetString(App.BTWUIExtResourceIDS.stringItemsBackedupSuccessfully);
+                                App.GetString(App.BTWUIExtResourceIDS.stringItemsBackedupSuccessfully);
                         }
                     }
                     else
                     {
                         m_btwConfig.ODS(false, "Contacts fObjectStatus");
                         backupContactStatus.Visibility = Visibility.Visible;
-                        backupContactStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupContactStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupContactStatus.Text += "-";
                         backupContactStatus.Text += m_strObjectName;
                     }
@@ -353,26 +353,26 @@ namespace BTWUIExt
                         backupCalendarProgress.Minimum = 0;
                         backupCalendarProgress.Value = m_nCurrent;
                         backupCalendarStatus.Visibility = Visibility.Visible;
-                        backupCalendarStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupCalendarStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupCalendarStatus.Text += " ";
-                        backupCalendarStatus.Text += (string)App.GetString(App.BTWUIExtResourceIDS.stringCalendar);
+                        backupCalendarStatus.Text += App.GetString(App.BTWUIExtResourceIDS.stringCalendar);
 			backupCalendarStatus.Text += " ";
                         backupCalendarStatus.Text += m_nCurrent;
-                        backupCalendarStatus.Text += " " + (string)App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
+                        backupCalendarStatus.Text += " " + App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
                         backupCalendarStatus.Text += m_nTotal;
                         if (m_nCurrent == m_nTotal)
                         {
                             // backup completed for this object
                             backupCalendarProgress.Visibility = Visibility.Collapsed;
                             backupCalendarStatus.Text = m_nTotal + " " +
-                                (string)App.GetString(App.BTWUIExtResourceIDS.stringItemsBackedupSuccessfully);
+                                App.GetString(App.BTWUIExtResourceIDS.stringItemsBackedupSuccessfully);
                         }
                     }
                     else
                     {
                         m_btwConfig.ODS(false, "Calendar fObjectStatus");
                         backupCalendarStatus.Visibility = Visibility.Visible;
-                        backupCalendarStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupCalendarStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupCalendarStatus.Text += "-";
                         backupCalendarStatus.Text += m_strObjectName;
                     }
@@ -387,26 +387,26 @@ namespace BTWUIExt
                         backupNotesProgress.Minimum = 0;
                         backupNotesProgress.Value = m_nCurrent;
                         backupNotesStatus.Visibility = Visibility.Visible;
-                        backupNotesStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupNotesStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupNotesStatus.Text += " ";
-                        backupNotesStatus.Text += (string)App.GetString(App.BTWUIExtResourceIDS.stringNotes);
+                        backupNotesStatus.Text += App.GetString(App.BTWUIExtResourceIDS.stringNotes);
 			backupNotesStatus.Text += " ";
                         backupNotesStatus.Text += m_nCurrent;
-                        backupNotesStatus.Text += " " + (string)App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
+                        backupNotesStatus.Text += " " + App.GetString(App.BTWUIExtResourceIDS.stringOF) + " ";
                         backupNotesStatus.Text += m_nTotal;
                         if (m_nCurrent == m_nTotal)
                         {
                             // backup completed for this object
                             backupNotesProgress.Visibility = Visibility.Collapsed;
                             backupNotesStatus.Text = m_nTotal + " " +
-                                (string)App.GetString(App.BTWUIExtResourceIDS.stringItemsBackedupSuccessfully);
+                                App.GetString(App.BTWUIExtResourceIDS.stringItemsBackedupSuccessfully);
                         }
                     }
                     else
                     {
                         m_btwConfig.ODS(false, "Notes fObjectStatus");
                         backupNotesStatus.Visibility = Visibility.Visible;
-                        backupNotesStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupNotesStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupNotesStatus.Text += "-";
                         backupNotesStatus.Text += m_strObjectName;
                     }
@@ -427,7 +427,7 @@ namespace BTWUIExt
                     {
                         m_btwConfig.ODS(false, "email fObjectStatus");
                         backupEmailStatus.Visibility = Visibility.Visible;
-                        backupEmailStatus.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
+                        backupEmailStatus.Text = App.GetString(App.BTWUIExtResourceIDS.stringBackingup);
                         backupEmailStatus.Text += "-";
                         backupEmailStatus.Text += m_strObjectName;
                     }
@@ -500,15 +500,15 @@ namespace BTWUIExt
             {
                 if (m_ret == BTW_CONFIG_RETCODE.BTW_CONFIG_RETCODE_SUCCESS)
                 {
-                    App.ShowMessage(this, (string)App.GetString(App.BTWUIExtResourceIDS.stringGeneralMessageCaption),
-                        (string)App.GetString(App.BTWUIExtResourceIDS.stringBackupSuccessful), MessageBoxButton.OK);
+                    App.ShowMessage(this, App.GetString(App.BTWUIExtResourceIDS.stringGeneralMessageCaption),
+                        App.GetString(App.BTWUIExtResourceIDS.stringBackupSuccessful), MessageBoxButton.OK);
                     this.Close();
                 }
                 else
                 {
-                    App.ShowMessage(this, (string)App.GetString(App.BTWUIExtResourceIDS.stringGeneralMessageCaption),
-                        (string)App.GetString(App.BTWUIExtResourceIDS.stringBackupFailed), MessageBoxButton.OK);
-                    txtbtnBackup.Text = (string)App.GetString(App.BTWUIExtResourceIDS.stringStartBackup);
+                    App.ShowMessage(this, App.GetString(App.BTWUIExtResourceIDS.stringGeneralMessageCaption),
+                        App.GetString(App.BTWUIExtResourceIDS.stringBackupFailed), MessageBoxButton.OK);
+                    txtbtnBackup.Text = App.GetString(App.BTWUIExtResourceIDS.stringStartBackup);
                 }
             }
             m_btwConfig.ODS(false, "-backupObjectPicker.onUIReset");
@@ -520,7 +520,7 @@ namespace BTWUIExt
         public void backupThread()
         {
             m_btwConfig.ODS(false, "+backupObjectPicker.backupThread");
-            object userData = (object)this;
+            object userData = this;
             m_ret = m_btwConfig.BackupDevice(
                 new _BackupStatus(OnBackupStatus),
                 new _BackupObjectStatus(onBackupObjectStatus),
@@ -565,7 +565,7 @@ namespace BTWUIExt
             if (m_fBackupRunning && m_fAborted)
                 return;
             // if text is "Start Backup"
-            if ((txtbtnBackup.Text).CompareTo((string)App.GetString(
+            if ((txtbtnBackup.Text).CompareTo(App.GetString(
                 App.BTWUIExtResourceIDS.stringCancelBackup)) != 0)
             {
                 // Clear the Aborted flag
@@ -587,31 +587,31 @@ namespace BTWUIExt
                 {
                     m_fNotes = true;
                     backupNotesStatus.Visibility = Visibility.Visible;
-                    backupNotesStatus.Text = (string)App.GetString(
+                    backupNotesStatus.Text = App.GetString(
                         App.BTWUIExtResourceIDS.stringStartingBackup);
                 }
                 if (chkContact.IsChecked == true)
                 {
                     m_fContact = true;
                     backupContactStatus.Visibility = Visibility.Visible;
-                    backupContactStatus.Text = (string)App.GetString(
+                    backupContactStatus.Text = App.GetString(
                         App.BTWUIExtResourceIDS.stringStartingBackup);
                 }
                 if (chkEmail.IsChecked == true)
                 {
                     m_fEmail = true;
                     backupEmailStatus.Visibility = Visibility.Visible;
-                    backupEmailStatus.Text = (string)App.GetString(
+                    backupEmailStatus.Text = App.GetString(
                         App.BTWUIExtResourceIDS.stringStartingBackup);
                 }
                 if (chkCalendar.IsChecked == true)
                 {
                     m_fCalendar = true;
                     backupCalendarStatus.Visibility = Visibility.Visible;
-                    backupCalendarStatus.Text = (string)App.GetString(
+                    backupCalendarStatus.Text = App.GetString(
                         App.BTWUIExtResourceIDS.stringStartingBackup);
                 }
-                txtbtnBackup.Text = (string)App.GetString(
+                txtbtnBackup.Text = App.GetString(
                     App.BTWUIExtResourceIDS.stringCancelBackup);
                 thread = new System.Threading.Thread(backupThread);
                 // An STA apartment is requested for the worker thread that calls BackupDevice.
@@ -629,7 +629,7 @@ namespace BTWUIExt
                 // aborted flag suppresses its result message.
                 m_btwConfig.AbortBackupDevice();
 
-                txtbtnBackup.Text = (string)App.GetString(
+                txtbtnBackup.Text = App.GetString(
                     App.BTWUIExtResourceIDS.stringStartBackup);
 
                 // Remove All the Progress Bar

@@ -91,7 +91,7 @@ namespace BTWUIExt
             m_animationTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
 
             m_headsetTimer.Enabled = false;
-            m_headsetTimer.Elapsed += new ElapsedEventHandler(OnHeadestTimedEvent);
+            m_headsetTimer.Elapsed += new ElapsedEventHandler(OnHeadsetTimedEvent);
             m_nElapsedCountHS = 0;
             m_bIconHSInitialized = false;
 
@@ -604,11 +604,11 @@ namespace BTWUIExt
                 )
                 && (m_btwConfig.BTIsVersionPresent(2, 1)) != 0)
             {
-                deviceIcon = (IntPtr)m_wbtosUtils.LoadIconFromFuncDiscFolder((uint)devIndex);
+                deviceIcon = m_wbtosUtils.LoadIconFromFuncDiscFolder((uint)devIndex);
             }
             else
             {
-                deviceIcon = (IntPtr)m_wbtosUtils.LoadIconFrombthProps((uint)devIndex);
+                deviceIcon = m_wbtosUtils.LoadIconFrombthProps((uint)devIndex);
             }
 
             // Saved as .ico because Window.Icon needs an image frame. The icon is loaded back
@@ -1138,11 +1138,11 @@ namespace BTWUIExt
 
             // The XAML text holds a {0} placeholder for the device name. It is formatted once
             // here, so a second call would find no placeholder.
-            String s = rb3.Content as String;
-            rb3.Content = string.Format(s, m_btwConfig.getDeviceName());
+            String s = rbDontAccessContacts.Content as String;
+            rbDontAccessContacts.Content = string.Format(s, m_btwConfig.getDeviceName());
 
             wbtOSUtils myOsUtils = new wbtOSUtils();
-            rb4.Content = myOsUtils.GetStringFromBtrez(14935u);
+            rbAccessContacts.Content = myOsUtils.GetStringFromBtrez(14935u);
             m_btwConfig.ODS(false, "-MainWindow.UIPresentationUpdate");
         }
 
@@ -1164,15 +1164,15 @@ namespace BTWUIExt
         /// The battery poll reuses the full UISetDeviceState refresh. That call decides whether the
         /// timer keeps running and at which interval.
         /// </summary>
-        private void OnHeadestTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnHeadsetTimedEvent(Object source, ElapsedEventArgs e)
         {
-            m_btwConfig.ODS(false, "+MainWindow.OnHeadestTimedEvent");
+            m_btwConfig.ODS(false, "+MainWindow.OnHeadsetTimedEvent");
 
             imageLink1.Dispatcher.BeginInvoke(
                 DispatcherPriority.Normal,
                 new UpdateHeadSetStatusDelegate(UISetDeviceState));
 
-            m_btwConfig.ODS(false, "-MainWindow.OnHeadestTimedEvent");
+            m_btwConfig.ODS(false, "-MainWindow.OnHeadsetTimedEvent");
         }
 
         /// <summary>
@@ -1309,24 +1309,24 @@ namespace BTWUIExt
 #region Radio button events...
         /// <summary>
         /// Any change in a group enables only that group's Apply button. The display-name box is
-        /// usable only while rb4 is chosen.
+        /// usable only while rbAccessContacts is chosen.
         /// </summary>
         public void onClickRB(object sender, RoutedEventArgs e)
         {
             m_btwConfig.ODS(false, "+MainWindow.onClickRB");
-            if (sender == rb3 || sender == rb4 || sender == chkchkRB4)
+            if (sender == rbDontAccessContacts || sender == rbAccessContacts || sender == chkIncludeDisplayNames)
             {
-                if (rb4.IsChecked == true)
+                if (rbAccessContacts.IsChecked == true)
                 {
-                    chkchkRB4.IsEnabled = true;
+                    chkIncludeDisplayNames.IsEnabled = true;
                 }
                 else
                 {
-                    chkchkRB4.IsEnabled = false;
+                    chkIncludeDisplayNames.IsEnabled = false;
                 }
                 btnApplyTypeInfo.IsEnabled = true;
             }
-            else if (sender == rb6 || sender == rb7)
+            else if (sender == rbUseSkype || sender == rbUseOtherApplication)
             {
                 btnApplyApplicationInfo.IsEnabled = true;
             }
@@ -1977,16 +1977,16 @@ namespace BTWUIExt
             if (sender == btnApplyTypeInfo)
                 btnApplyTypeInfo.IsEnabled = false;
 
-            if (rb3.IsChecked == true)
+            if (rbDontAccessContacts.IsChecked == true)
             {
                 // Choosing "do not access" also clears the display-name box, so it is unchecked
-                // when rb4 is chosen later.
+                // when rbAccessContacts is chosen later.
                 m_btwConfig.SetContactAccess(BTW_HEADSET_CONTACT_ACCESS.BTW_HEADSET_CONTACT_DONT_ACCESS);
-                chkchkRB4.IsChecked = false;
+                chkIncludeDisplayNames.IsChecked = false;
             }
-            else if (rb4.IsChecked == true)
+            else if (rbAccessContacts.IsChecked == true)
             {
-                if (chkchkRB4.IsChecked == true)
+                if (chkIncludeDisplayNames.IsChecked == true)
                     m_btwConfig.SetContactAccess(BTW_HEADSET_CONTACT_ACCESS.BTW_HEADSET_CONTACT_ACCESS_ALONG_WITH_DISPLAY_NAME);
                 else
                     m_btwConfig.SetContactAccess(BTW_HEADSET_CONTACT_ACCESS.BTW_HEADSET_CONTACT_ACCESS);
@@ -2003,7 +2003,7 @@ namespace BTWUIExt
             if (sender == btnApplyApplicationInfo)
                 btnApplyApplicationInfo.IsEnabled = false;
 
-            if (rb6.IsChecked == true)
+            if (rbUseSkype.IsChecked == true)
             {
                 // 0 means Skype and 1 means another application. UISetConfigState reads any
                 // non-zero value as "another".
@@ -2111,29 +2111,29 @@ namespace BTWUIExt
             // but the box is left in its XAML checked state.
             if (ConAccess == BTW_HEADSET_CONTACT_ACCESS.BTW_HEADSET_CONTACT_DONT_ACCESS)
             {
-                rb3.IsChecked = true;
-                chkchkRB4.IsEnabled = false;
+                rbDontAccessContacts.IsChecked = true;
+                chkIncludeDisplayNames.IsEnabled = false;
             }
             else if (ConAccess == BTW_HEADSET_CONTACT_ACCESS.BTW_HEADSET_CONTACT_ACCESS)
             {
-                chkchkRB4.IsChecked = false;
-                rb4.IsChecked = true;
+                chkIncludeDisplayNames.IsChecked = false;
+                rbAccessContacts.IsChecked = true;
             }
 
             else
             {
-                chkchkRB4.IsEnabled = true;
-                rb4.IsChecked = true;
+                chkIncludeDisplayNames.IsEnabled = true;
+                rbAccessContacts.IsChecked = true;
             }
 
             int SkypeApplication = m_btwConfig.GetDefaultSkypeApplication();
             if (SkypeApplication == 0)
             {
-                rb6.IsChecked = true;
+                rbUseSkype.IsChecked = true;
             }
             else
             {
-                rb7.IsChecked = true;
+                rbUseOtherApplication.IsChecked = true;
             }
 
             btnApplyNotificationInfo.IsEnabled = false;

@@ -66,16 +66,16 @@ namespace BTWUIExt
 
             string strBitmapResPath = null;
 
-            BitmapImage bi1 = new BitmapImage();
+            BitmapImage searchImage = new BitmapImage();
             
             // BitmapImage.UriSource must be in a BeginInit/EndInit block.
             
-            bi1.BeginInit();
+            searchImage.BeginInit();
             strBitmapResPath = "pack://siteoforigin:,,,/Resources/search.bmp";
-            bi1.UriSource = new Uri(strBitmapResPath, UriKind.RelativeOrAbsolute);
-            bi1.EndInit();
+            searchImage.UriSource = new Uri(strBitmapResPath, UriKind.RelativeOrAbsolute);
+            searchImage.EndInit();
 
-            imageSearch.Source = bi1;
+            imageSearch.Source = searchImage;
             
             // Details view initialization
             Color color = Color.FromRgb(198, 231, 239); 
@@ -364,7 +364,7 @@ namespace BTWUIExt
                 // out of 10 gives a total of 3, and the dialog steps through 1, 2 and 3.
                 m_rp.m_fCancelled = false;
                 m_rp.m_nCurrent = 0;
-                m_rp.m_nObjType = 1;
+                m_rp.m_nObjType = wbtapiM.BTWConfig.BTW_CLASS_CONTACT;
                 m_rp.m_nTotal = 0;
 
                 foreach (contactDetail detail in myContactList)
@@ -431,9 +431,7 @@ namespace BTWUIExt
             {
                 calendarList myCalList = detailsTreeViewCalendarItem.ItemsSource as calendarList;
                 btnRestoreSelected.IsEnabled = false;
-                // The calendar branch sets m_nObjType to 4, where the contact branch sets 1. The
-                // progress block gets this value along with the counters.
-                m_rp.m_nObjType = 4;
+                m_rp.m_nObjType = wbtapiM.BTWConfig.BTW_CLASS_EVENT;
                 m_rp.m_fCancelled = false;
                 m_rp.m_nCurrent = 0;
                 m_rp.m_nTotal = 0;
@@ -662,7 +660,7 @@ namespace BTWUIExt
             {
                 TreeViewItem treeItem = backupTree.Tag as TreeViewItem;
                 treeItem.IsExpanded = true;
-                TreeViewItem item1 = null;
+                TreeViewItem itemToSelect = null;
                 if (item == detailTreeViewCalendarDummyItem)
                 {
                     for (int i = 0; i < treeItem.Items.Count; i++)
@@ -672,7 +670,7 @@ namespace BTWUIExt
                         {
                             // The container is null if the child has not been generated yet. In
                             // that case nothing gets selected.
-                            item1 = treeItem.ItemContainerGenerator.ContainerFromItem(treeItem.Items[i]) as TreeViewItem;
+                            itemToSelect = treeItem.ItemContainerGenerator.ContainerFromItem(treeItem.Items[i]) as TreeViewItem;
                             break;
                         }
                     }
@@ -684,14 +682,14 @@ namespace BTWUIExt
                         backupType backType = treeItem.Items[i] as backupType;
                         if (backType._typename == backupType.typeName.typeContact)
                         {
-                            item1 = treeItem.ItemContainerGenerator.ContainerFromItem(treeItem.Items[i]) as TreeViewItem;
+                            itemToSelect = treeItem.ItemContainerGenerator.ContainerFromItem(treeItem.Items[i]) as TreeViewItem;
                             break;
                         }
                     }
                 }
-                if (item1 != null)
+                if (itemToSelect != null)
                 {
-                    item1.IsSelected = true;
+                    itemToSelect.IsSelected = true;
                 }
             }
 

@@ -701,9 +701,9 @@ namespace BTWUIExt
                         txtsyncFolderContactsCaptionExt.Text = App.GetString(App.BTWUIExtResourceIDS.stringFolderSelected);
 
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
 
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderContacts, wszPath, brshtest);
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderContacts, wszPath, folderBrush);
                         hl.Click += (onClickChangeContactFolder);
                           
                     }
@@ -750,9 +750,9 @@ namespace BTWUIExt
                         txtsyncFolderCalendarCaptionExt.Text = App.GetString(App.BTWUIExtResourceIDS.stringNoCalendarFolderSelected);
                         txtsyncFolderCalendarCaptionExt.Visibility = Visibility.Visible;
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
 
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderCalendar, App.GetString(App.BTWUIExtResourceIDS.stringDefault), brshtest );
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderCalendar, App.GetString(App.BTWUIExtResourceIDS.stringDefault), folderBrush );
                         hl.Click += (onClickChangeCalendarFolder);
                         txtsyncFolderCalendarCaption.Visibility = Visibility.Hidden;
                     }
@@ -765,9 +765,9 @@ namespace BTWUIExt
                         txtsyncFolderCalendarCaptionExt.Visibility = Visibility.Visible;
                         txtsyncFolderCalendarCaptionExt.Text = App.GetString(App.BTWUIExtResourceIDS.stringFolderSelected);
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
 
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderCalendar, wszPath, brshtest );
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderCalendar, wszPath, folderBrush );
                         hl.Click += (onClickChangeCalendarFolder);
                     }
 
@@ -814,9 +814,9 @@ namespace BTWUIExt
                         txtsyncFolderEmailCaptionExt.Visibility = Visibility.Visible;
 
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
 
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderEmail, App.GetString(App.BTWUIExtResourceIDS.stringDefault), brshtest );
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderEmail, App.GetString(App.BTWUIExtResourceIDS.stringDefault), folderBrush );
                         hl.Click += (onClickChangeEmailFolder);
                         txtsyncFolderEmailCaption.Visibility = Visibility.Hidden;
                     }
@@ -830,9 +830,9 @@ namespace BTWUIExt
                         txtsyncFolderEmailCaptionExt.Text = App.GetString(App.BTWUIExtResourceIDS.stringFolderSelected);
 
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
 
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderEmail, wszPath, brshtest);
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderEmail, wszPath, folderBrush);
                         hl.Click += (onClickChangeEmailFolder);
                     }
 
@@ -883,9 +883,9 @@ namespace BTWUIExt
                         txtsyncFolderNotesCaptionExt.Visibility = Visibility.Visible;
 
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
 
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderNotes, App.GetString(App.BTWUIExtResourceIDS.stringDefault), brshtest);
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderNotes, App.GetString(App.BTWUIExtResourceIDS.stringDefault), folderBrush);
                         hl.Click += (onClickChangeNotesFolder);
                         txtsyncFolderNotesCaption.Visibility = Visibility.Hidden;
                     }
@@ -898,8 +898,8 @@ namespace BTWUIExt
                         txtsyncFolderNotesCaptionExt.Visibility = Visibility.Visible;
                         txtsyncFolderNotesCaptionExt.Text = App.GetString(App.BTWUIExtResourceIDS.stringFolderSelected);
                         Color folderColor = System.Windows.Media.Color.FromRgb(0x47, 0x75, 0x97);
-                        var brshtest = new System.Windows.Media.SolidColorBrush(folderColor);
-                        Hyperlink hl = SetHyperLinkText(txtsyncFolderNotes, wszPath, brshtest);
+                        var folderBrush = new System.Windows.Media.SolidColorBrush(folderColor);
+                        Hyperlink hl = SetHyperLinkText(txtsyncFolderNotes, wszPath, folderBrush);
                         hl.Click += (onClickChangeNotesFolder);
                      }
 

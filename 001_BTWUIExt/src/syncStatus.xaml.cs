@@ -66,20 +66,20 @@ new UpdateProgressDelegate(setProgress));
             syncProgress.Minimum = 0;
             syncProgress.Value = m_sp.m_nCurrent;
             string sobjType = null;
-            // Only the codes 1, 4, 16 and 32 have a label; any other code leaves sobjType null,
+            // Only the four BTW_CLASS_* codes have a label; any other code leaves sobjType null,
             // and the text then shows two spaces with no type name.
             switch (m_sp.m_nDataType)
             {
-                case 1:
+                case wbtapiM.BTWConfig.BTW_CLASS_CONTACT:
                     sobjType = App.GetString(App.BTWUIExtResourceIDS.stringContacts);
                     break;
-                case 4:
+                case wbtapiM.BTWConfig.BTW_CLASS_EVENT:
                     sobjType = App.GetString(App.BTWUIExtResourceIDS.stringCalendar);
                     break;
-                case 16:
+                case wbtapiM.BTWConfig.BTW_CLASS_NOTE:
                     sobjType = App.GetString(App.BTWUIExtResourceIDS.stringNotes);
                     break;
-                case 32:
+                case wbtapiM.BTWConfig.BTW_CLASS_EMAIL:
                     sobjType = App.GetString(App.BTWUIExtResourceIDS.stringEmail);
                     break;
             }

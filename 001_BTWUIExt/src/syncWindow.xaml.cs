@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Text;
 using Microsoft.Office.Interop.Outlook;
-using System.Collections.Generic;
 using System.Diagnostics; // for debugging
 using System.Windows.Controls;
 using System.Timers;
