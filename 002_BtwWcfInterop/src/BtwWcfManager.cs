@@ -291,9 +291,7 @@ namespace BtwWcfInterop
             }
             try
             {
-                IntPtr userContext = recvr.GetUserContext();
-                // Passes back the context saved in RunWCF; the value read from the receiver is not
-                // used.
+                // Passes back the context saved in RunWCF.
                 funCallbackNewMessage(msg, ptrUserContext);
             }
             catch (System.Exception ex)

@@ -14,6 +14,6 @@ namespace BtwWcfInterop
         /// </summary>
         int RunWCF(String strServiceName, IntPtr functCallback, IntPtr userContext);
         int StopWCF();
-        int SendMessageToRemoteWCF(String strNameServcie, UInt64 DevAddress, String strMessage);
+        int SendMessageToRemoteWCF(String strServiceName, UInt64 DevAddress, String strMessage);
     }
 }

@@ -104,20 +104,13 @@ namespace WCF_Peer_Comm
     /// </summary>
     public class Receiver
     {
-        private IntPtr userContext;
         private NewMessageHandler onNewMessage;
 
         public string CreateRecvChannel(string serviceName, IntPtr userContext, NewMessageHandler onNewMessage)
         {
-            this.userContext = userContext;
             this.onNewMessage = onNewMessage;
             PeerListener.Add(this);
             return PeerListener.Address + " (" + serviceName + ")";
-        }
-
-        public IntPtr GetUserContext()
-        {
-            return userContext;
         }
 
         internal void OnMessage(string serviceName, string message)
