@@ -11,25 +11,25 @@ internal partial class Module1
 	/// can keep pointers to it.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static d.Progress.State dhj;
+	internal static d.Progress.State vtablesProgress;
 
 	[FixedAddressValueType]
-	internal static bool dhl;
+	internal static bool dllMainFlag;
 
 	[FixedAddressValueType]
-	internal static d.Progress.State dho;
+	internal static d.Progress.State defaultDomainProgress;
 
 	[FixedAddressValueType]
-	internal static d.Progress.State dhr;
+	internal static d.Progress.State nativeProgress;
 
 	[FixedAddressValueType]
-	internal static int dhu;
+	internal static int uninitializeFlag;
 
 	[FixedAddressValueType]
-	internal static int dhw;
+	internal static int moduleEntered;
 
 	[FixedAddressValueType]
-	internal static d.Progress.State dhz;
+	internal static d.Progress.State appDomainProgress;
 
 	[FixedAddressValueType]
 	internal static ulong __exit_list_size_app_domain;
@@ -45,10 +45,10 @@ internal partial class Module1
 	internal static unsafe delegate*<void>* __onexitend_app_domain;
 
 	[FixedAddressValueType]
-	internal static int dkm;
+	internal static int lockReferenceCount;
 
 	[FixedAddressValueType]
-	internal static unsafe void* dkn;
+	internal static unsafe void* lockHandle;
 
 	/// <summary>
 	/// The reliability contract lets this be called inside constrained regions, such as during

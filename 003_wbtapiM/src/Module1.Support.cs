@@ -584,19 +584,19 @@ internal unsafe partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool GetInitializedFlag() => Module1.dia;
 
-  internal static void ResetModuleEntered() => Module1.dhw = 0;
+  internal static void ResetModuleEntered() => Module1.moduleEntered = 0;
 
-  internal static void ResetUninitializeFlag() => Module1.dhu = 0;
+  internal static void ResetUninitializeFlag() => Module1.uninitializeFlag = 0;
 
-  internal static void ResetDllMainFlag() => Module1.dhl = false;
+  internal static void ResetDllMainFlag() => Module1.dllMainFlag = false;
 
-  internal static void ResetVtablesProgress() => Module1.dhj = d.Progress.State.Initial;
+  internal static void ResetVtablesProgress() => Module1.vtablesProgress = d.Progress.State.Initial;
 
-  internal static void ResetNativeProgress() => Module1.dhr = d.Progress.State.Initial;
+  internal static void ResetNativeProgress() => Module1.nativeProgress = d.Progress.State.Initial;
 
-  internal static void ResetAppDomainProgress() => Module1.dhz = d.Progress.State.Initial;
+  internal static void ResetAppDomainProgress() => Module1.appDomainProgress = d.Progress.State.Initial;
 
-  internal static void ResetDefaultDomainProgress() => Module1.dho = d.Progress.State.Initial;
+  internal static void ResetDefaultDomainProgress() => Module1.defaultDomainProgress = d.Progress.State.Initial;
 
   [SecurityCritical]
   internal static unsafe void InitializeDefaultAppDomain(d.LanguageSupport* b)
@@ -640,7 +640,7 @@ internal unsafe partial class Module1
   {
     // Runs at most once per domain: it does nothing unless the module was entered, and the
     // exchange stops a second unload from repeating the work.
-    if (Module1.dhw == 0 || Interlocked.Exchange(ref Module1.dhu, 1) != 0)
+    if (Module1.moduleEntered == 0 || Interlocked.Exchange(ref Module1.uninitializeFlag, 1) != 0)
       return;
     // Every domain runs its own exit callbacks, but only the last one out, when the count reaches
     // zero, does the final shared teardown.
@@ -765,7 +765,7 @@ internal unsafe partial class Module1
   [SecurityCritical]
   internal static unsafe ValueType GetLockHandle()
   {
-    void* ptr = Module1.dkn;
+    void* ptr = Module1.lockHandle;
     return ptr != null ? (ValueType) GCHandle.FromIntPtr(new IntPtr(ptr)) : (ValueType) null;
   }
 
@@ -774,7 +774,7 @@ internal unsafe partial class Module1
   internal static unsafe void SetLockObject(object value)
   {
     // The stored pointer is cleared before the new lock object is installed.
-    Module1.dkn = (void*) 0;
+    Module1.lockHandle = (void*) 0;
     Module1.enk(value);
   }
 
@@ -795,9 +795,9 @@ internal unsafe partial class Module1
     if (!Module1.IsLockInitialized())
     {
       Module1.SetLockObject(new object());
-      Module1.dkm = 0;
+      Module1.lockReferenceCount = 0;
     }
-    ++Module1.dkm;
+    ++Module1.lockReferenceCount;
   }
 
   [DebuggerStepThrough]
@@ -806,8 +806,8 @@ internal unsafe partial class Module1
   {
     // Dropping the last reference releases the lock object; one release too many drives the count
     // below zero.
-    --Module1.dkm;
-    if (Module1.dkm != 0)
+    --Module1.lockReferenceCount;
+    if (Module1.lockReferenceCount != 0)
       return;
     Module1.enm();
   }
