@@ -1,7 +1,4 @@
 namespace wbtapiM {
-    using System.Runtime;
-    using System.Runtime.CompilerServices;
-    
     /// <summary>
     /// Raised when a remote link connects or disconnects; is_connected gives the state.
     /// </summary>
