@@ -231,8 +231,7 @@ namespace BTWUIExt
         public static string GetString(BTWUIExtResourceIDS resourceID)
         {
             Int32 ivalue = (Int32)resourceID;
-            String retString = (String)App.Current.FindResource(ivalue.ToString());
-            return retString;
+            return (String)App.Current.FindResource(ivalue.ToString());
         }
 
         /// <summary>
@@ -337,11 +336,10 @@ namespace BTWUIExt
                     Match m = Regex.Match(arg, pattern);
                     if (m.Success)
                     {
-                        string captureDevice = m.Groups["argname"].Value;
-                        String s = captureDevice;
+                        string argName = m.Groups["argname"].Value;
                         // Unknown /name=value arguments are ignored. An argument that does not
                         // match the pattern ends the application.
-                        switch (s)
+                        switch (argName)
                         {
                             case "/deviceAddr":
                                 m_sdeviceAddr = m.Groups["argvalue"].Value;
