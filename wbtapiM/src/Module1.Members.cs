@@ -271,8 +271,8 @@ internal partial class Module1
 	/// </summary>
 	internal static void ThrowLastError()
 	{
-		uint num = GetLastError();
-		ThrowHResult((int)(((int)num > 0) ? (num & 0xFFFFu | 0x80070000u) : num));
+		uint error = GetLastError();
+		ThrowHResult((int)(((int)error > 0) ? (error & 0xFFFFu | 0x80070000u) : error));
 	}
 
 	internal unsafe static void SetAt(CMapStringToPtr* pThis, char* key, void* newValue)
@@ -296,14 +296,14 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static char* Copy(ATL.CComBSTR* pThis)
 	{
-		ulong num = (ulong)*(long*)pThis;
-		if (num == 0)
+		ulong bstr = (ulong)*(long*)pThis;
+		if (bstr == 0)
 		{
 			return null;
 		}
-		if (num != 0)
+		if (bstr != 0)
 		{
-			return SysAllocStringByteLen((sbyte*)*(long*)pThis, SysStringByteLen((char*)num));
+			return SysAllocStringByteLen((sbyte*)*(long*)pThis, SysStringByteLen((char*)bstr));
 		}
 		return SysAllocStringByteLen(null, 0u);
 	}
@@ -533,9 +533,9 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static std.locale* CopyConstruct(std.locale* pThis, std.locale* _Right)
 	{
-		long num = *(long*)_Right;
-		*(long*)pThis = num;
-		eox(num);
+		long impl = *(long*)_Right;
+		*(long*)pThis = impl;
+		eox(impl);
 		return pThis;
 	}
 
@@ -566,26 +566,26 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void OnLapStateChange(void* pUserData, byte* bda, byte* DevClass, byte* DevName, _GUID* guid, short sComPort, int lError)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).LapStateChangeCallback(bda, DevClass, DevName, guid, sComPort, lError);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).LapStateChangeCallback(bda, DevClass, DevName, guid, sComPort, lError);
 	}
 
 	internal unsafe static void OnMapStateChange(void* pUserData, byte* bda, byte* DevClass, byte* DevName, int lHandle, int lStatus)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).MAPStateChangeCallback(bda, DevClass, DevName, lHandle, lStatus);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).MAPStateChangeCallback(bda, DevClass, DevName, lHandle, lStatus);
 	}
 
 	internal unsafe static void OnMapMsgNotify(void* pUserData, int lHandle, int lStatus, int lValue1, int lValue2, char* lpSender)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).MAPMsgNotifyCallback(lHandle, lStatus, lValue1, lValue2, new string(lpSender));
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).MAPMsgNotifyCallback(lHandle, lStatus, lValue1, lValue2, new string(lpSender));
 	}
 
 	internal unsafe static void OnMapReadMsgComplete(void* pUserData, int lHandle, int lIndx, char* lpSender, char* lpMsg, char* lpTime, char* lpName, int lStatus)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).MAPReadMsgCompleteCallback(lHandle, lIndx, new string(lpSender), new string(lpMsg), new string(lpTime), new string(lpName), lStatus);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).MAPReadMsgCompleteCallback(lHandle, lIndx, new string(lpSender), new string(lpMsg), new string(lpTime), new string(lpName), lStatus);
 	}
 
 	/// <summary>
@@ -594,80 +594,80 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void OnBackupRestoreStatus(void* hDevice, uint dwobjectType, uint nCurrent, uint nTotal, void* pContext)
 	{
-		uint num = (uint)(nint)pContext;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).BackupRestoreStatusChange(dwobjectType, nCurrent, nTotal);
+		uint index = (uint)(nint)pContext;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).BackupRestoreStatusChange(dwobjectType, nCurrent, nTotal);
 	}
 
 	internal unsafe static void OnBackupRestoreObject(void* hDevice, uint dwobjectType, uint nAction, char* szName, void* pContext)
 	{
-		uint num = (uint)(nint)pContext;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).BackupRestoreObjectCallback(dwobjectType, nAction, szName);
+		uint index = (uint)(nint)pContext;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).BackupRestoreObjectCallback(dwobjectType, nAction, szName);
 	}
 
 	internal unsafe static void OnObject(tOSIF_STOREID store_id, tagvObject* pObject, tOSIF_ERROR status, void* pUserData)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).OnObjectCallback(store_id, pObject, status);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).OnObjectCallback(store_id, pObject, status);
 	}
 
 	internal unsafe static void OnSyncSynchronize(void* pUserData, byte* bdAddr, int lError)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).OnSyncSynchronizeCallback(bdAddr, lError);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).OnSyncSynchronizeCallback(bdAddr, lError);
 	}
 
 	internal unsafe static void OnSyncProgress(void* pUserData, byte* bda, int lDataType, int lCurrent, int lTotal, int lError)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).OnSyncProgressCallback(bda, lDataType, lCurrent, lTotal, lError);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).OnSyncProgressCallback(bda, lDataType, lCurrent, lTotal, lError);
 	}
 
 	internal unsafe static void OnSyncAbort(void* pUserData, int lError)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).OnSyncAbortCallback(lError);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).OnSyncAbortCallback(lError);
 	}
 
 	internal unsafe static void OnSyncObject(void* pUserData, byte* bda, int lDataType, int lAction, char* pszName)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).OnSyncObjectCallback(lDataType, lAction, pszName);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).OnSyncObjectCallback(lDataType, lAction, pszName);
 	}
 
 	internal unsafe static void OnHspStateChange(void* userData, byte* bda, byte* dev_class, byte* bd_name, int lHandle, int lStatus)
 	{
-		uint num = (uint)(nint)userData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).HSPStateChangeCallback(bda, dev_class, bd_name, lHandle, lStatus);
+		uint index = (uint)(nint)userData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).HSPStateChangeCallback(bda, dev_class, bd_name, lHandle, lStatus);
 	}
 
 	internal unsafe static void OnLocalServiceStateChanged(void* userData, tBT_SERVICE_INFO* pInfo)
 	{
-		uint num = (uint)(nint)userData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).LocalServiceStateChangedCallback(pInfo);
+		uint index = (uint)(nint)userData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).LocalServiceStateChangedCallback(pInfo);
 	}
 
 	internal unsafe static void OnVdpStatusChange(void* pUserData, int Status, byte* bd_addr)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).VDPStatusChangeCallback(Status, bd_addr);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).VDPStatusChangeCallback(Status, bd_addr);
 	}
 
 	internal unsafe static void OnBusResponse(void* pUserData, byte* bda, int response)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).BUSResponseCallback(bda, (uint)response);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).BUSResponseCallback(bda, (uint)response);
 	}
 
 	internal unsafe static void OnActiveSyncState(void* pUserData, byte* bd_addr, int state)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).ActiveSyncStateCallback(bd_addr, state);
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).ActiveSyncStateCallback(bd_addr, state);
 	}
 
 	internal unsafe static void OnVrResetConfig(void* pUserData)
 	{
-		uint num = (uint)(nint)pUserData;
-		((BTWConfig)BTWConfig.m_ConfigList[(int)num]).VRResetConfigCallback();
+		uint index = (uint)(nint)pUserData;
+		((BTWConfig)BTWConfig.m_ConfigList[(int)index]).VRResetConfigCallback();
 	}
 
 	/// <summary>
@@ -676,8 +676,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint DialupNotificationThreadProc(void* lpThreadParam)
 	{
-		uint num = (uint)(nint)lpThreadParam;
-		return ((BTWConfig)BTWConfig.m_ConfigList[(int)num]).DialupNotificationThreadProcInternal();
+		uint index = (uint)(nint)lpThreadParam;
+		return ((BTWConfig)BTWConfig.m_ConfigList[(int)index]).DialupNotificationThreadProcInternal();
 	}
 
 	/// <summary>
@@ -914,18 +914,18 @@ internal partial class Module1
 	internal unsafe static void ConstructValue(std.la* _Alval, char** _Pdest, char** _Src)
 	{
 		char** ptr = _Pdest;
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			if (_Pdest != null)
 			{
 				*(long*)_Pdest = *(long*)_Src;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				delete(ptr, _Pdest);
 			}
@@ -939,18 +939,18 @@ internal partial class Module1
 	internal unsafe static void Construct(std.la* pThis, char** _Ptr, char** _Val)
 	{
 		char** ptr = _Ptr;
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			if (_Ptr != null)
 			{
 				*(long*)_Ptr = *(long*)_Val;
 			}
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				delete(ptr, _Ptr);
 			}
@@ -1024,20 +1024,20 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void Destruct(_bstr_t* pThis)
 	{
-		ulong num = (ulong)*(long*)pThis;
-		if (num != 0)
+		ulong bstr = (ulong)*(long*)pThis;
+		if (bstr != 0)
 		{
-			dyf(num);
+			dyf(bstr);
 			*(long*)pThis = 0L;
 		}
 	}
 
 	internal unsafe static void Free(_bstr_t* pThis)
 	{
-		ulong num = (ulong)*(long*)pThis;
-		if (num != 0)
+		ulong bstr = (ulong)*(long*)pThis;
+		if (bstr != 0)
 		{
-			dyf(num);
+			dyf(bstr);
 			*(long*)pThis = 0L;
 		}
 	}
@@ -1135,14 +1135,14 @@ internal partial class Module1
 	/// </summary>
 	internal static uint MapControlCodeToMessageId(uint cod)
 	{
-		uint num = cod >> 2 & 0x3F;
-		uint num2 = (cod >> 8 & 0x1F) - 1;
-		if (num2 > 4)
+		uint field = cod >> 2 & 0x3F;
+		uint group = (cod >> 8 & 0x1F) - 1;
+		if (group > 4)
 		{
-			switch (num2)
+			switch (group)
 			{
 			case 5u:
-				if (num != 8 && num != 32)
+				if (field != 8 && field != 32)
 				{
 					break;
 				}
@@ -1151,12 +1151,11 @@ internal partial class Module1
 		}
 		else
 		{
-			switch (num2)
+			switch (group)
 			{
 			case 4u:
 			{
-				uint num3 = num & 0x30;
-				return num3 switch
+				return (field & 0x30) switch
 				{
 					16u => 20623u, 
 					32u => 20629u, 
@@ -1164,10 +1163,10 @@ internal partial class Module1
 				};
 			}
 			case 0u:
-				switch (num)
+				switch (field)
 				{
 				default:
-					if (num > 3 && num <= 5)
+					if (field > 3 && field <= 5)
 					{
 						return 13080u;
 					}
@@ -1181,13 +1180,13 @@ internal partial class Module1
 				}
 				break;
 			case 1u:
-				if (num > 0)
+				if (field > 0)
 				{
-					if (num <= 3)
+					if (field <= 3)
 					{
 						return 13080u;
 					}
-					if (num == 4)
+					if (field == 4)
 					{
 						return 20570u;
 					}

@@ -99,22 +99,22 @@ internal unsafe partial class Module1
     // The finally block runs the delete only if the copy threw before the flag was set; a null
     // destination skips construction and counts as success.
     sProvider.sAccount* ptr1 = _Pdest;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Pdest == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Pdest, _Src);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr1, (void*) _Pdest);
     }
   }
@@ -123,22 +123,22 @@ internal unsafe partial class Module1
   {
     sProvider.sAccount* ptr2;
     void* ptr3 = (void*) (ptr2 = _Pdest);
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Pdest == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Pdest, _Src);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr2, ptr3);
     }
   }
@@ -152,22 +152,22 @@ internal unsafe partial class Module1
   {
     sProvider.sAccount* ptr2;
     void* ptr3 = (void*) (ptr2 = _Ptr);
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr2, ptr3);
     }
   }
@@ -177,22 +177,22 @@ internal unsafe partial class Module1
   internal static unsafe void AllocatorConstructAt(std.ky* b, sProvider.sAccount* _Ptr, sProvider.sAccount* _Val)
   {
     sProvider.sAccount* ptr2 = _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr2, (void*) _Ptr);
     }
   }
@@ -208,22 +208,22 @@ internal unsafe partial class Module1
   {
     sProvider.sAccount* ptr2;
     void* ptr3 = (void*) (ptr2 = _Ptr);
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr2, ptr3);
     }
   }
@@ -235,22 +235,22 @@ internal unsafe partial class Module1
   internal static unsafe void ConstructCopy(std.ky* _Alval, sProvider.sAccount* _Pdest, sProvider.sAccount* _Src)
   {
     sProvider.sAccount* ptr1 = _Pdest;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Pdest == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Pdest, _Src);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr1, (void*) _Pdest);
     }
   }
@@ -258,22 +258,22 @@ internal unsafe partial class Module1
   internal static unsafe void AllocatorConstructCopy(std.ky* b, sProvider.sAccount* _Ptr, sProvider.sAccount* _Val)
   {
     sProvider.sAccount* ptr2 = _Ptr;
-    bool flag = false;
+    bool constructed = false;
     try
     {
       if (_Ptr == null)
       {
-        flag = true;
+        constructed = true;
       }
       else
       {
         Module1.ecd(_Ptr, _Val);
-        flag = true;
+        constructed = true;
       }
     }
     finally
     {
-      if (!flag)
+      if (!constructed)
         Module1.delete((void*) ptr2, (void*) _Ptr);
     }
   }
@@ -369,10 +369,10 @@ internal unsafe partial class Module1
   {
     // Multiplying in 64 bits cannot overflow for two 32-bit operands, so one compare against
     // uint.MaxValue finds every overflow.
-    ulong num = (ulong) iLeft * (ulong) iRight;
-    if (num > (ulong) uint.MaxValue)
+    ulong product = (ulong) iLeft * (ulong) iRight;
+    if (product > (ulong) uint.MaxValue)
       return -2147024362;
-    *piResult = (uint) num;
+    *piResult = (uint) product;
     return 0;
   }
 
@@ -411,8 +411,8 @@ internal unsafe partial class Module1
     // OLE dates before day zero store the time of day as a positive fraction below a negative day
     // count. This turns that into a continuous value, e.g. -1.25 (day -1, 6:00) becomes -0.75:
     // the day count -1 is the value rounded up.
-    double num1 = Math.Ceiling(f);
-    return num1 - f + num1;
+    double day = Math.Ceiling(f);
+    return day - f + day;
   }
 
   internal static double DateFromDouble(double date)
@@ -421,9 +421,9 @@ internal unsafe partial class Module1
       return date;
     // Inverse of DoubleFromDate: -0.75 rounds down to -1, the 0.25 remainder is subtracted and
     // gives -1.25 again.
-    double num1 = Math.Floor(date);
-    double num2 = date - num1;
-    return num1 - num2;
+    double day = Math.Floor(date);
+    double timeOfDay = date - day;
+    return day - timeOfDay;
   }
 
   internal static unsafe double GetTotalDays(ATL.COleDateTimeSpan* b) => *(double*) b;
@@ -488,9 +488,9 @@ internal unsafe partial class Module1
   /// </summary>
   internal static unsafe void* DetachHandle(ATL.CHandle* b)
   {
-    long num = *(long*) b;
+    long handle = *(long*) b;
     *(long*) b = 0L;
-    return (void*) num;
+    return (void*) handle;
   }
 
   internal static unsafe ATL.CAtlReleaseManagedClassFactories* InitReleaseFactories(
@@ -514,9 +514,9 @@ internal unsafe partial class Module1
     // The target is initialised before copying so VariantCopy never clears stale contents; a
     // failed copy raises a COM error.
     Module1.VariantInit((tagVARIANT*) b);
-    int num = Module1.VariantCopy((tagVARIANT*) b, (tagVARIANT*) varSrc);
-    if (num < 0)
-      Module1._com_issue_error(num);
+    int hr = Module1.VariantCopy((tagVARIANT*) b, (tagVARIANT*) varSrc);
+    if (hr < 0)
+      Module1._com_issue_error(hr);
     return b;
   }
 
@@ -644,9 +644,9 @@ internal unsafe partial class Module1
       return;
     // Every domain runs its own exit callbacks, but only the last one out, when the count reaches
     // zero, does the final shared teardown.
-    int num = Interlocked.Decrement(ref Module1.dic);
+    int remaining = Interlocked.Decrement(ref Module1.appDomainCount);
     Module1.RunAppExitCallback();
-    if (num != 0)
+    if (remaining != 0)
       return;
     Module1.emx();
   }
@@ -660,9 +660,9 @@ internal unsafe partial class Module1
     // together with the original cause.
     try
     {
-      int num = Interlocked.Decrement(ref Module1.dic);
+      int remaining = Interlocked.Decrement(ref Module1.appDomainCount);
       Module1.RunAppExitCallback();
-      if (num != 0)
+      if (remaining != 0)
         return;
       Module1.emx();
     }
@@ -691,7 +691,7 @@ internal unsafe partial class Module1
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   internal static unsafe void InitializeLanguageSupport(d.LanguageSupport* b)
   {
-    bool flag = false;
+    bool decrementOwed = false;
     // The increment sits in a finally inside a constrained region so it cannot be cut off by a
     // thread abort; the flag tells the catch whether a matching decrement is owed.
     RuntimeHelpers.PrepareConstrainedRegions();
@@ -706,21 +706,21 @@ internal unsafe partial class Module1
       }
       finally
       {
-        Interlocked.Increment(ref Module1.dic);
-        flag = true;
+        Interlocked.Increment(ref Module1.appDomainCount);
+        decrementOwed = true;
       }
       Module1.emu(b);
     }
     catch (Exception ex)
     {
-      if (flag)
+      if (decrementOwed)
         Module1.Cleanup(b, ex);
       // The failure is always reported with the message of the stage that was running.
       Module1.ThrowModuleLoadException(Module1.GetGcHandleTarget((zu*) b), ex);
     }
     catch
     {
-      if (flag)
+      if (decrementOwed)
         Module1.Cleanup(b, (Exception) null);
       Module1.ThrowModuleLoadException(Module1.GetGcHandleTarget((zu*) b), (Exception) null);
     }
@@ -775,7 +775,7 @@ internal unsafe partial class Module1
   {
     // The stored pointer is cleared before the new lock object is installed.
     Module1.lockHandle = (void*) 0;
-    Module1.enk(value);
+    Module1.StoreLockObject(value);
   }
 
   [DebuggerStepThrough]
@@ -783,7 +783,7 @@ internal unsafe partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool IsLockInitialized()
   {
-    return Module1.enl() != null;
+    return Module1.GetLockObject() != null;
   }
 
   [DebuggerStepThrough]
@@ -809,16 +809,16 @@ internal unsafe partial class Module1
     --Module1.lockReferenceCount;
     if (Module1.lockReferenceCount != 0)
       return;
-    Module1.enm();
+    Module1.FreeLockObject();
   }
 
   [DebuggerStepThrough]
   [SecurityCritical]
-  internal static void EnterLock() => Monitor.Enter(Module1.enl());
+  internal static void EnterLock() => Monitor.Enter(Module1.GetLockObject());
 
   [DebuggerStepThrough]
   [SecurityCritical]
-  internal static void ExitLock() => Monitor.Exit(Module1.enl());
+  internal static void ExitLock() => Monitor.Exit(Module1.GetLockObject());
 
   [DebuggerStepThrough]
   [SecurityCritical]
@@ -860,20 +860,19 @@ internal unsafe partial class Module1
   [SecurityCritical]
   internal static unsafe int _initatexit_m()
   {
-    bool u = true;
-    int num = 0;
-    if (Module1.InitializeLock() == u)
+    int result = 0;
+    if (Module1.InitializeLock())
     {
       // 256 bytes gives room for 32 pointer-sized entries, matching the recorded capacity. The
       // pointer is stored encoded, and begin and end start equal, so the list is empty.
-      IntPtr num1 = Marshal.AllocHGlobal(256);
-      delegate*<void>* u1 = (delegate*<void>*) Module1.EncodePointer(num1.ToPointer());
-      Module1.dkk = u1;
-      Module1.dkl = u1;
-      Module1.dkj = 32UL;
-      num = 1;
+      IntPtr buffer = Marshal.AllocHGlobal(256);
+      delegate*<void>* table = (delegate*<void>*) Module1.EncodePointer(buffer.ToPointer());
+      Module1.__onexitbegin_m = table;
+      Module1.__onexitend_m = table;
+      Module1.__exit_list_size_m = 32UL;
+      result = 1;
     }
-    return num;
+    return result;
   }
 
   [DebuggerStepThrough]
@@ -882,13 +881,12 @@ internal unsafe partial class Module1
   {
     // This version always returns 1, even when the lock could not be set up and the table was
     // never allocated.
-    bool u = true;
-    if (Module1.InitializeLock() == u)
+    if (Module1.InitializeLock())
     {
-      IntPtr num = Marshal.AllocHGlobal(256);
-      delegate*<void>* u1 = (delegate*<void>*) Module1.EncodePointer(num.ToPointer());
-      Module1.__onexitbegin_app_domain = u1;
-      Module1.__onexitend_app_domain = u1;
+      IntPtr buffer = Marshal.AllocHGlobal(256);
+      delegate*<void>* table = (delegate*<void>*) Module1.EncodePointer(buffer.ToPointer());
+      Module1.__onexitbegin_app_domain = table;
+      Module1.__onexitend_app_domain = table;
       Module1.__exit_list_size_app_domain = 32UL;
     }
     return 1;
